@@ -9,13 +9,8 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Media;
 using SynapseGaming.LightingSystem.Core;
-using SynapseGaming.LightingSystem.Effects;
 using SynapseGaming.LightingSystem.Lights;
-using SynapseGaming.LightingSystem.Logic;
-using SynapseGaming.LightingSystem.Modeling;
 using SynapseGaming.LightingSystem.Rendering;
-using SynapseGaming.LightingSystem.Shadows;
-using SynapseGaming.LightingSystem.Utilities;
 
 namespace OstracizedSpace
 {

@@ -9,15 +9,6 @@ using SynapseGaming.LightingSystem.Core;
 using SynapseGaming.LightingSystem.Rendering;
 using Microsoft.Xna.Framework.GamerServices;
 
-using DropsFoundation;
-using DropsModels;
-using DropsRenderer;
-using SynapseGaming.LightingSystem.Game;
-using DropsAudio;
-using FarseerPhysics.Dynamics;
-using SynapseGaming.LightingSystem.Shadows.Shadowing_Technologies;
-using SynapseGaming.LightingSystem.Shadows.Shadowing_Technologies.Cascades;
-using SynapseGaming.LightingSystem.Settings;
 
 namespace OstracizedSpace
 {

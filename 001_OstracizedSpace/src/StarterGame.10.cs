@@ -12,29 +12,13 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
-using SynapseGaming.LightingSystem;
 using SynapseGaming.LightingSystem.Core;
-using SynapseGaming.LightingSystem.Effects;
-using SynapseGaming.LightingSystem.Essentials;
-using SynapseGaming.LightingSystem.IO;
 using SynapseGaming.LightingSystem.Lights;
-using SynapseGaming.LightingSystem.Physics;
 using SynapseGaming.LightingSystem.Rendering;
-using SynapseGaming.LightingSystem.Shadows;
-using SynapseGaming.LightingSystem.Sky;
-using SynapseGaming.LightingSystem.Environment;
 using XNAnimation;
 using XNAnimation.Controllers;
-using XNAnimation.Effects;
-using XNAnimation.Utilities;
 using DPSF;
 using DPSF.ParticleSystems;
-using SynapseGaming.LightingSystem.Controllers;
-using RooflessLibrary;
-using BasicLibrary;
-using Ostracized.Properties;
 
 #endregion Using Statements
 

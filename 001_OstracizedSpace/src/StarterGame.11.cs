@@ -7,33 +7,13 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using Microsoft.Xna.Framework.Net;
-using Microsoft.Xna.Framework.Storage;
 
 using SynapseGaming.LightingSystem.Core;
 using SynapseGaming.LightingSystem.Rendering;
 using SynapseGaming.LightingSystem.Lights;
-using SynapseGaming.LightingSystem.Effects;
-using SynapseGaming.LightingSystem.Effects.ForwardShaded;
-using SynapseGaming.LightingSystem.Shadows;
-using SynapseGaming.LightingSystem.Shadows.Shadowing_Technologies;
-using SynapseGaming.LightingSystem.PostProcess;
 using Microsoft.Xna.Framework.Graphics.PackedVector;
-using SynapseGaming.LightingSystem;
-using SynapseGaming.LightingSystem.Editors;
 
-using SynapseGaming.SunBurn;
-using SynapseGaming.SunBurn.Containers;
-using SynapseGaming.SunBurn.Editors;
-using DropsFoundation;
-using DropsModels;
-using DropsRenderer;
 using System.IO.IsolatedStorage;
-using SynapseGaming.LightingSystem.Settings;
-using Components.Cameras;
-using SynapseGaming.LightingSystem.Shadows.Shadowing_Technologies.Cascades;
-using DropsEngagePhysics;
-using DPSFXbox;
 
 namespace OstracizedSpace
 {

@@ -5,14 +5,10 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Storage;
 using SynapseGaming.LightingSystem.Core;
-using SynapseGaming.LightingSystem.Effects;
 using SynapseGaming.LightingSystem.Rendering;
 using XNAnimation;
 using XNAnimation.Controllers;
-using XNAnimation.Effects;
-using XNAnimation.Serialization;
 
 
 #endregion 

@@ -8,10 +8,6 @@ using Microsoft.Xna.Framework.Input;
 using SynapseGaming.LightingSystem.Core;
 using SynapseGaming.LightingSystem.Rendering;
 using SynapseGaming.LightingSystem.Lights;
-using SynapseGaming.LightingSystem.Effects;
-using SynapseGaming.LightingSystem.Shadows;
-using SynapseGaming.LightingSystem.Effects.Passes;
-using SynapseGaming.LightingSystem.Editor;
 
 namespace OstracizedSpace
 {

@@ -6,17 +6,9 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using SynapseGaming.LightingSystem.Core;
-using SynapseGaming.LightingSystem.Editor;
 using SynapseGaming.LightingSystem.Rendering;
-using SynapseGaming.LightingSystem.Shadows;
 using SynapseGaming.LightingSystem.Lights;
-using SynapseGaming.LightingSystem.Cameras;
-using SynapseGaming.LightingSystem.Physics;
-using SynapseGaming.LightingSystem.Animation;
 using SgMotion;
-using SgMotion.Controllers;
-using SkyWingSpace;
-using HeliSpace;
 
 
 

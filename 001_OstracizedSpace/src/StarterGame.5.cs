@@ -5,17 +5,13 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using Microsoft.Xna.Framework.Input;
-using Microsoft.Xna.Framework.Storage;
 using SynapseGaming.LightingSystem.Core;
 using SynapseGaming.LightingSystem.Lights;
 using SynapseGaming.LightingSystem.Rendering;
-using SynapseGaming.LightingSystem.Effects.Passes;
-using SynapseGaming.LightingSystem.Effects;
 using DPSF;
 using DPSF.ParticleSystems;
 using Microsoft.Xna.Framework.GamerServices;
 using XNAnimation;
-using XNAnimation.Effects;
 using XNAnimation.Controllers;
 using Microsoft.Xna.Framework.Media;
 

@@ -5,25 +5,18 @@ using Microsoft.Xna.Framework.Graphics;
 //Sun Burn
 using SynapseGaming.LightingSystem.Core;
 //User Classes
-using RenderSystem;
-using XXPACX_8_Components;
-using EngineMate;
 //Additional xna audio input etc.
 using SynapseGaming.LightingSystem.Lights;
 using SynapseGaming.LightingSystem.Rendering;
 using Microsoft.Xna.Framework.Input;
-using PerPixelLighting;
 //DPS Engine
 using DPSF;
 using DPSF.ParticleSystems;
 using Microsoft.Xna.Framework.Content;
-using AnimationEditor.Animation;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Media;
-using SynapseGaming.LightingSystem.Effects.Forward;
 //Additional Sun Burn
-using SynapseGaming.LightingSystem.Editor;
 
 namespace OstracizedSpace
 {

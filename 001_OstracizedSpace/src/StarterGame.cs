@@ -9,7 +9,6 @@ using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Input;
 using SynapseGaming.LightingSystem.Core;
 using SynapseGaming.LightingSystem.Rendering;
-using SynapseGaming.LightingSystem.Physics;
 using SynapseGaming.LightingSystem.Lights;
 using XNAnimation;
 
@@ -164,10 +163,8 @@ namespace OstracizedSpace
         GameTheme gameTheme = GameTheme.Normal;
         #endregion
 
-        BasicEffect boxEffect;
         Vector3 target;
         Vector3 camPos;
-        VertexPositionColor[] vertices = new VertexPositionColor[8];
         /// <summary>
         /// There are 24 indices, read as 12 pairs for a line list over the 8 box corners. The first
         /// row joins 0-1-2-3-0 (one face), the second row joins each corner i to i+4 (the side

@@ -1,0 +1,10 @@
+// Stand-in for the SunBurn engine's render manager (SynapseGaming.LightingSystem.Rendering): draws nothing.
+namespace SynapseGaming.LightingSystem.Rendering
+{
+    public class RenderManager
+    {
+        public void Render()
+        {
+        }
+    }
+}
