@@ -78,7 +78,8 @@ namespace OstracizedSpace
         }
 
         /// <summary>
-        /// True when the button is down now and was up at the last reading.
+        /// True when the button is down now and was up at the last reading. On the keyboard, Enter
+        /// or Space stands for A and Escape for B, so the menus answer it too.
         /// </summary>
         public bool IsNewButtonPress(Buttons button, PlayerIndex? controllingPlayer, out PlayerIndex playerIndex)
         {
@@ -87,7 +88,10 @@ namespace OstracizedSpace
                 playerIndex = controllingPlayer.Value;
                 int i = (int)playerIndex;
                 return (CurrentGamePadStates[i].IsButtonDown(button) &&
-                        LastGamePadStates[i].IsButtonUp(button));
+                        LastGamePadStates[i].IsButtonUp(button)) ||
+                       (button == Buttons.A && (IsNewKeyPress(Keys.Enter, playerIndex, out playerIndex) ||
+                                                IsNewKeyPress(Keys.Space, playerIndex, out playerIndex))) ||
+                       (button == Buttons.B && IsNewKeyPress(Keys.Escape, playerIndex, out playerIndex));
             }
             else
             {
