@@ -3,7 +3,6 @@ namespace Zombominous
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using MenuScreene;
     using Microsoft.Xna.Framework;
     using Microsoft.Xna.Framework.Graphics;
 

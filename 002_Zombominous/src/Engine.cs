@@ -5,10 +5,7 @@ namespace Zombominous
     using Microsoft.Xna.Framework.Graphics;
     using SynapseGaming.LightingSystem.Core;
     using SynapseGaming.LightingSystem.Rendering;
-    using SynapseGaming.LightingSystem.Editor;
-    using SynapseGaming.LightingSystem.Effects;
     using SynapseGaming.LightingSystem.Lights;
-    using SynapseGaming.LightingSystem.Shadows;
     using Microsoft.Xna.Framework.Audio;
 
     using XNAnimation.Controllers;//For the skeletal animation library

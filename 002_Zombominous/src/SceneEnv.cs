@@ -15,15 +15,6 @@ using XNAnimation.Controllers;
 using SynapseGaming.LightingSystem.Core;
 using SynapseGaming.LightingSystem.Lights;
 using SynapseGaming.LightingSystem.Rendering;
-using SynapseGaming.LightingSystem.Shadows;
-using SynapseGaming.LightingSystem.Effects;
-using SynapseGaming.LightingSystem.Effects.Passes;
-using SynapseGaming.LightingSystem.Helpers;
-using SynapseGaming.LightingSystem.Editor;
-using SynapseGaming.LightingSystem.Utilities;
-using SynapseGaming.LightingSystem.Geometry;
-using SynapseGaming.LightingSystem.Editor.DebugEditor;
-using SynapseGaming.LightingSystem.Physics;
 
 using Microsoft.Xna.Framework.GamerServices;
 
@@ -57,7 +48,7 @@ namespace Zombominous
         public static BoundingBox playerBoundingBox;
 
         public static AmbientLight ambientLight1;
-        public static DirectionalLight directionLight1;
+        public static SynapseGaming.LightingSystem.Lights.DirectionalLight directionLight1;
 
         public static List<SpotLight> lstCentralLights = new List<SpotLight>();
         public static List<SpotLight> lstGrandLights = new List<SpotLight>();

@@ -9,21 +9,9 @@ using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Media;
 using SynapseGaming.LightingSystem.Core;
-using SynapseGaming.LightingSystem.Effects;
 using SynapseGaming.LightingSystem.Lights;
 using SynapseGaming.LightingSystem.Rendering;
-using SynapseGaming.LightingSystem.Editor;
-using SynapseGaming.LightingSystem.Shadows;
-using SynapseGaming.LightingSystem.PostProcess;
-using SynapseGaming.LightingSystem.Effects.Passes;
-using SynapseGaming.LightingSystem.Helper;
-using SynapseGaming.LightingSystem.Utility;
-using SynapseGaming.LightingSystem.Lights.Models;
-using SynapseGaming.LightingSystem.Rendering.PlatformModifier;
-using SynapseGaming.LightingSystem.Physics;
-using SynapseGaming.LightingSystem.Collision;
 
-using Engine;
 #endregion
 
 namespace Zombominous
@@ -441,7 +429,7 @@ namespace Zombominous
                 SsoundBank = soundBank};
 
             // For engine.
-            Engine.Engine.GameSound = gameAudio;
+            Engine.GameSound = gameAudio;
         }
 
     }

@@ -9,13 +9,12 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
 using SynapseGaming.LightingSystem.Core;
-using SynapseGaming.LightingSystem.Editor;
 using SynapseGaming.LightingSystem.Lights;
 using SynapseGaming.LightingSystem.Rendering;
 using XNAnimation;
 using Microsoft.Xna.Framework.Graphics.PackedVector;
 using Microsoft.Xna.Framework.Input.Touch;
-using CustomAvatarAnimation;
+using AvatarCustomAnimation;
 
 namespace Zombominous
 {
@@ -221,7 +220,7 @@ namespace Zombominous
         {
             // Load the animations
             animations = new IAvatarAnimation[14];
-            CustomAvatarAnimation.CustomAvatarAnimationData animationData;
+            AvatarCustomAnimation.CustomAvatarAnimationData animationData;
 
             // Slot order here must follow AnimationType's integer values, because UpdateAvatar and
             // UpdateAvatarAnimationsPerType index this array by (int)currentType.

@@ -7,14 +7,8 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
 using SynapseGaming.LightingSystem.Core;
 using SynapseGaming.LightingSystem.Rendering;
-using SynapseGaming.LightingSystem.Shadows;
-using SynapseGaming.LightingSystem.Editor;
 using SynapseGaming.LightingSystem.Lights;
-using SynapseGaming.LightingSystem.Effects.Deprecated;
-using SynapseGaming.LightingSystem.Physics;
-using DPSFTexQuadParticle;
 using DPSF;
-using Microsoft.Xna.Framework.Storage;
 using AvatarCustomAnimation;
 
 

@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using System;
-using BloomPostprocess;
 using XNAnimation;
 using XNAnimation.Controllers;
 using DPSF;

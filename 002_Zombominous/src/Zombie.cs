@@ -5,13 +5,10 @@ using Microsoft.Xna.Framework.Graphics;
 
 using XNAnimation;
 using XNAnimation.Controllers;
-using XNAnimation.Effects;
 
 using SynapseGaming.LightingSystem.Core;
 using SynapseGaming.LightingSystem.Lights;
 using SynapseGaming.LightingSystem.Rendering;
-using SynapseGaming.LightingSystem.Shadows;
-using SynapseGaming.LightingSystem.Effects;
 
 namespace Zombominous
 {
