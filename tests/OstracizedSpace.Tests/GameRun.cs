@@ -24,14 +24,40 @@ namespace OstracizedSpace.Tests
         {
             Guide.IsTrialMode = trial;
             Game = new StarterGame();
+            Game.Components.Add(new CueListener(Game, Cues));
             VirtualGamePad.Attach();
             Frames(3);
+        }
+
+        // The cue last set in each update, for tests of what was heard
+        public readonly HashSet<string> Cues = new HashSet<string>();
+
+        // Game components update at the end of each game update, so this sees every update's last cue.
+        sealed class CueListener : Microsoft.Xna.Framework.GameComponent
+        {
+            readonly HashSet<string> cues;
+
+            public CueListener(Microsoft.Xna.Framework.Game game, HashSet<string> cues) : base(game) { this.cues = cues; }
+
+            public override void Update(Microsoft.Xna.Framework.GameTime gameTime)
+            {
+                if (Engine.GameSound != null && Engine.GameSound.SoundName != null)
+                    cues.Add(Engine.GameSound.SoundName);
+            }
         }
 
         public void Frames(int count)
         {
             for (int i = 0; i < count; i++)
                 Game.RunOneFrame();
+        }
+
+        // Runs frames until done holds, at most maxFrames (60 a second of game time); true if it held.
+        public bool RunUntil(Func<bool> done, int maxFrames)
+        {
+            for (int i = 0; i < maxFrames && !done(); i++)
+                Game.RunOneFrame();
+            return done();
         }
 
         public void Tap(Buttons button)
