@@ -33,9 +33,12 @@ namespace Zombominous
             State = GamePad.GetState(PlayerIndex);
         }
 
+        /// <summary>
+        /// Read from the pad now, so a pad plugged back in counts at once.
+        /// </summary>
         public bool IsConnected
         {
-            get { return State.IsConnected; }
+            get { return GamePad.GetState(PlayerIndex).IsConnected; }
         }
 
         /// <summary>

@@ -156,13 +156,11 @@ namespace Zombominous
         }
 
         /// <summary>
-        /// A new press of the button on the given pad.
+        /// The button is held down on the given pad now, whether or not it was at the last reading.
         /// </summary>
         public bool IsAButtonGotPressed(Buttons button, PlayerIndex controllingPlayer)
         {
-            PlayerIndex playerIndex;
-
-            return IsNewButtonPress(button, controllingPlayer, out playerIndex);
+            return CurrentGamePadStates[(int)controllingPlayer].IsButtonDown(button);
         }
 
         /// <summary>

@@ -538,8 +538,9 @@ namespace Zombominous
         }
 
         /// <summary>
-        /// Dead zombies are respawned in place while the level's quota is not reached. Before
-        /// practice mode is done, the cap is fixed at 100 instead of totalZombiesToBeShot.
+        /// Zombies in None (not spawned yet, or dead, counted and laid down) are respawned while
+        /// the level's quota is not reached. Before practice mode is done, the cap is fixed at 100
+        /// instead of totalZombiesToBeShot.
         /// </summary>
         public static void RegenerateAllZombies()
         {
@@ -547,7 +548,7 @@ namespace Zombominous
             {
                 if (IsPracticeModelDone)
                 {
-                    if (lstZombies[i].state == ZombieState.Dead &&
+                    if (lstZombies[i].state == ZombieState.None &&
                         totalZombiesGenerated < totalZombiesToBeShot)
                     {
                         lstZombies[i].ReGenerateThisZombie();
@@ -555,7 +556,7 @@ namespace Zombominous
                 }
                 else
                 {
-                    if (lstZombies[i].state == ZombieState.Dead &&
+                    if (lstZombies[i].state == ZombieState.None &&
                        totalZombiesGenerated < 100)
                     {
                         lstZombies[i].ReGenerateThisZombie();

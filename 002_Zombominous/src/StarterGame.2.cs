@@ -374,10 +374,10 @@ namespace Zombominous
             for (int i = 0; i < 10; i++)
             {
                 // There are ten traps, created and submitted up front. They are stored in
-                // lstZombieTraps in creation order.
+                // lstZombieTraps in creation order, hidden, which marks a trap free to be placed.
                 zTrap1 = new ZombieTrap(zTrap1Model);
                 zTrap1.zTrap.body.UpdateType = UpdateType.Dynamic;
-                zTrap1.zTrap.body.Visibility = ObjectVisibility.RenderedAndCastShadows;
+                zTrap1.zTrap.body.Visibility = ObjectVisibility.None;
                 zTrap1.zTrap.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * makeThisLittle;
                 sceneInterface.ObjectManager.Submit(zTrap1.zTrap.body);
                 // Each trap gets its own CheckTime, so trap timers are not shared.

@@ -387,6 +387,12 @@ namespace Zombominous
 
                     if (SceneEnv.IsJumpDestinationInBoundary(SceneEnv.jumpingDest) == true)
                     {
+                        // Jumping off the pole starts its 2-second lock, as leaving it at the
+                        // bottom does, so the pole does not catch the hero again on take-off.
+                        if (SceneEnv.IsAvatarOnPole)
+                        {
+                            SceneEnv.IsAvatarVertPoleVerificationDone = true;
+                        }
                         SceneEnv.IsAvatarJumping = true;
                         SceneEnv.IsAvatarOnPole = false;
 

@@ -22,20 +22,62 @@ namespace Zombominous.Tests
 
         public GameRun(bool trial = true)
         {
-            // SceneEnv and Engine are static and the game's loaders add to their lists, as one
-            // game a process expects: their initial values are set again for each game.
-            typeof(SceneEnv).TypeInitializer.Invoke(null, null);
-            typeof(Engine).TypeInitializer.Invoke(null, null);
+            ResetStatics();
             Guide.IsTrialMode = trial;
             Game = new StarterGame();
             VirtualGamePad.Attach();
             Frames(3);
         }
 
+        // The game keeps its state in static fields, as one game a process expects. Each field's
+        // first value is kept before any game runs, and every game starts from it again: a copy
+        // of an array, a new empty object (lists, timers), or the value. (Invoking a type
+        // initializer again does nothing.)
+        static readonly Dictionary<FieldInfo, object> initialStatics = new Dictionary<FieldInfo, object>();
+
+        static GameRun()
+        {
+            foreach (Type type in new[] { typeof(SceneEnv), typeof(Engine), typeof(Camera), typeof(Zombie), typeof(Civilian) })
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static))
+                {
+                    if (!field.IsLiteral && !field.IsInitOnly)
+                        initialStatics[field] = field.GetValue(null);
+                }
+            }
+        }
+
+        static void ResetStatics()
+        {
+            foreach (KeyValuePair<FieldInfo, object> entry in initialStatics)
+            {
+                object value = entry.Value;
+                if (value is Array array)
+                    value = array.Clone();
+                else if (value != null && !(value is string) && !value.GetType().IsValueType)
+                    value = Activator.CreateInstance(value.GetType());
+                entry.Key.SetValue(null, value);
+            }
+        }
+
         public void Frames(int count)
         {
             for (int i = 0; i < count; i++)
                 Game.RunOneFrame();
+        }
+
+        // Runs frames until the condition holds, at most max of them.
+        public void FramesUntil(Func<bool> done, int max)
+        {
+            for (int i = 0; i < max && !done(); i++)
+                Game.RunOneFrame();
+        }
+
+        // Updates the game has run: at a fixed 60 a second, a frame runs more than one when the
+        // last took long.
+        public long Updates
+        {
+            get { return Engine.globalUpdateTime.TotalGameTime.Ticks / Game.TargetElapsedTime.Ticks; }
         }
 
         public void Tap(Buttons button)
