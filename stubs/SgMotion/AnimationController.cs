@@ -30,11 +30,6 @@ namespace XNAnimation.Controllers
             get { return time; }
         }
 
-        public bool HasFinished
-        {
-            get { return hasFinished; }
-        }
-
         public void StartClip(AnimationClip clip)
         {
             animationClip = clip;

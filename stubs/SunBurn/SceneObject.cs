@@ -9,24 +9,13 @@ namespace SynapseGaming.LightingSystem.Rendering
     public class SceneObject
     {
         public Model Model;
-        public string Name;
         public ObjectVisibility Visibility = ObjectVisibility.RenderedAndCastShadows;
         public UpdateType UpdateType = UpdateType.Automatic;
         public Matrix World = Matrix.Identity;
 
-        public SceneObject()
-        {
-        }
-
         public SceneObject(Model model)
         {
             Model = model;
-        }
-
-        public SceneObject(Model model, string name)
-        {
-            Model = model;
-            Name = name;
         }
     }
 }
