@@ -72,8 +72,9 @@ namespace Zombominous
 
         public void SetVibration(PlayerIndex playerIndex, float leftMotorValue, float rightMotorValue)
         {
-            leftMotor = MathHelper.Clamp(leftMotorValue, 0f, 1f);
-            rightMotor = MathHelper.Clamp(rightMotorValue, 0f, 1f);
+            // The Options "Vibration" setting: while it is off, the pad gets no rumble.
+            leftMotor = Engine.IsVibrationOn ? MathHelper.Clamp(leftMotorValue, 0f, 1f) : 0f;
+            rightMotor = Engine.IsVibrationOn ? MathHelper.Clamp(rightMotorValue, 0f, 1f) : 0f;
             GamePad.SetVibration(playerIndex, leftMotor, rightMotor);
         }
     }

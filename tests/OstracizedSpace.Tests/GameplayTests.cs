@@ -249,9 +249,17 @@ namespace OstracizedSpace.Tests
             Civilian civilian = SceneEnv.lstCivilians.First(c => c.HasTookBirth);
             civilian.civilBody.position = Engine.playerPosition + new Vector3(15, 30, -5);
             civilian.IdleToThrowNumber = 149;
+            // With Options' Vibration off the motors are still set, but the pad gets nothing.
+            Engine.IsVibrationOn = false;
             Assert.True(run.RunUntil(() => SceneEnv.PlayerHealth < 100, 2 * Second));
             Assert.Equal(99f, SceneEnv.PlayerHealth);
             Assert.True(Engine.LeftMotorVal > 0.1f && Engine.RightMotorVal > 0.1f);
+            // A frame sends the rumble to the device that the frame before made.
+            GamepadDevice pad = Engine.gamePadDevice;
+            run.Frames(1);
+            Assert.Equal(0f, pad.leftMotor);
+            Assert.Equal(0f, pad.rightMotor);
+            Engine.IsVibrationOn = true;
 
             Assert.True(run.RunUntil(() => SceneEnv.lstHelis.Any(h => h.IsAlive), 5 * Second));
             HeliCop heli = SceneEnv.lstHelis.First(h => h.IsAlive);
@@ -264,6 +272,9 @@ namespace OstracizedSpace.Tests
             Assert.True(run.RunUntil(() => !Shown(bullet.bulletBody), 2 * Second));
             Assert.True(SceneEnv.PlayerHealth <= before - SceneEnv.enemyBulletDamage);
             Assert.True(Engine.LeftMotorVal > 0.1f);
+            pad = Engine.gamePadDevice;
+            run.Frames(1);
+            Assert.True(pad.leftMotor > 0.1f && pad.rightMotor > 0.1f);
         }
 
         [Fact]

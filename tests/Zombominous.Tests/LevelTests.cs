@@ -56,6 +56,17 @@ namespace Zombominous.Tests
             run.Frames(10);
             Assert.InRange(PlayerHealth, 99f, 99.9f);
             Assert.Equal(0.1f, Engine.LeftMotorVal);
+            // A frame sends the rumble to the device that the frame before made. With Options'
+            // Vibration off the motors are still set, but the pad gets nothing.
+            Engine.IsVibrationOn = false;
+            GamepadDevice pad = Engine.gamePadDevice;
+            run.Frames(1);
+            Assert.Equal(0f, pad.leftMotor);
+            Assert.Equal(0f, pad.rightMotor);
+            Engine.IsVibrationOn = true;
+            pad = Engine.gamePadDevice;
+            run.Frames(1);
+            Assert.True(pad.leftMotor > 0f && pad.rightMotor > 0f);
 
             PlayerHealth = 0.05f;
             run.FramesUntil(() => Level.Sub(run) == LevelEnded, 10);
