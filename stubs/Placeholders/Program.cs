@@ -154,7 +154,8 @@ namespace Placeholders
             File.WriteAllBytes(path, stream.ToArray());
         }
 
-        // Texture2D: SurfaceFormat.Color, size x size, one level of transparent pixels.
+        // Texture2D: SurfaceFormat.Color, size x size, one level of opaque mid grey pixels, so a full-screen
+        // background covers the frame before and the games' white, yellow and black text reads on it.
         static void Texture(BinaryWriter w, int size)
         {
             w.Write(0);
@@ -162,10 +163,10 @@ namespace Placeholders
             w.Write(size);
             w.Write(1);
             w.Write(size * size * 4);
-            w.Write(new byte[size * size * 4]);
+            w.Write(Grey(size));
         }
 
-        // TextureCube: SurfaceFormat.Color, size x size, one level, six transparent faces.
+        // TextureCube: SurfaceFormat.Color, size x size, one level, six opaque mid grey faces.
         static void Cube(BinaryWriter w, int size)
         {
             w.Write(0);
@@ -174,8 +175,18 @@ namespace Placeholders
             for (int face = 0; face < 6; face++)
             {
                 w.Write(size * size * 4);
-                w.Write(new byte[size * size * 4]);
+                w.Write(Grey(size));
             }
+        }
+
+        static byte[] Grey(int size)
+        {
+            byte[] pixels = new byte[size * size * 4];
+            for (int i = 0; i < pixels.Length; i++)
+            {
+                pixels[i] = (byte)(i % 4 == 3 ? 255 : 128);
+            }
+            return pixels;
         }
 
         // Model: one bone, one mesh with one part, a cube of side 1 (VertexPositionNormalTexture, 16-bit indices),
