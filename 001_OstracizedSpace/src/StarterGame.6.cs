@@ -136,6 +136,7 @@ namespace OstracizedSpace
             {
                 if (IsAsset1Loaded)
                 {
+                    MediaPlayer.IsRepeating = Engine.GameSound.PlayBackgroundInLoop;
                     MediaPlayer.Play(Engine.GameSound.mBackgroundMusic);
                     gameHasControl = true;
                 }

@@ -13,9 +13,27 @@ namespace Zombominous
         //The reading of this frame and of the frame before
         public GamePadState State;
         public GamePadState LastState;
-        //Motor strengths, 0..1, last sent to the pad
-        public float leftMotor;
-        public float rightMotor;
+        //Motor strengths, 0..1, last sent to the pad. Setting one sends both.
+        float mLeftMotor;
+        float mRightMotor;
+
+        public float leftMotor
+        {
+            get { return mLeftMotor; }
+            set { mLeftMotor = Strength(value); GamePad.SetVibration(PlayerIndex, mLeftMotor, mRightMotor); }
+        }
+
+        public float rightMotor
+        {
+            get { return mRightMotor; }
+            set { mRightMotor = Strength(value); GamePad.SetVibration(PlayerIndex, mLeftMotor, mRightMotor); }
+        }
+
+        // The Options "Vibration" setting: while it is off, the pad gets no rumble.
+        static float Strength(float motorValue)
+        {
+            return Engine.IsVibrationOn ? MathHelper.Clamp(motorValue, 0f, 1f) : 0f;
+        }
 
         public GamepadDevice(PlayerIndex playerIndex)
         {
@@ -72,10 +90,9 @@ namespace Zombominous
 
         public void SetVibration(PlayerIndex playerIndex, float leftMotorValue, float rightMotorValue)
         {
-            // The Options "Vibration" setting: while it is off, the pad gets no rumble.
-            leftMotor = Engine.IsVibrationOn ? MathHelper.Clamp(leftMotorValue, 0f, 1f) : 0f;
-            rightMotor = Engine.IsVibrationOn ? MathHelper.Clamp(rightMotorValue, 0f, 1f) : 0f;
-            GamePad.SetVibration(playerIndex, leftMotor, rightMotor);
+            PlayerIndex = playerIndex;
+            leftMotor = leftMotorValue;
+            rightMotor = rightMotorValue;
         }
     }
 }

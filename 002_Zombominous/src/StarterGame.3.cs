@@ -641,6 +641,7 @@ namespace Zombominous
             // while the user plays their own music. gameHasControl makes this happen once.
             if (gameState == GamePlayState.MainGame && MediaPlayer.GameHasControl && !gameHasControl)
             {
+                MediaPlayer.IsRepeating = Engine.GameSound.PlayBackgroundInLoop;
                 MediaPlayer.Play(Engine.GameSound.mBackgroundMusic);
                 gameHasControl = true;
             }

@@ -4,6 +4,7 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.Media;
 using SynapseGaming.LightingSystem.Core;
 using Stubs;
 using Xunit;
@@ -116,6 +117,7 @@ namespace OstracizedSpace.Tests
             Assert.False(SceneEnv.GameStartSplashScreen);
             Assert.True(run.RunUntil(() => InPlay, 25 * Second));
             Assert.Equal(0, SceneEnv.currentLevel);
+            Assert.True(MediaPlayer.IsRepeating);
 
             // Each building shows one of its looks, the row 40 apart; the loaders' leftovers are gone.
             for (int i = 0; i < SceneEnv.lstBuildings.Count; i++)

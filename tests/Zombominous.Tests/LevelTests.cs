@@ -40,6 +40,15 @@ namespace Zombominous.Tests
             run.Frames(6);
             Assert.Equal(ZombieState.Attack, zombie.state);
             Assert.True(civilian.Health < 100f && civilian.state == CivilianState.CryHelp && civilian.HelpCryCounter > 0);
+            // The attack rumbles the pad each frame, unless Options' Vibration is off.
+            Assert.Equal(0.2f, Engine.gamePadDevice.leftMotor);
+            Assert.Equal(0.2f, Engine.gamePadDevice.rightMotor);
+            Engine.IsVibrationOn = false;
+            run.Frames(1);
+            Engine.IsVibrationOn = true;
+            Assert.Equal(ZombieState.Attack, zombie.state);
+            Assert.Equal(0f, Engine.gamePadDevice.leftMotor);
+            Assert.Equal(0f, Engine.gamePadDevice.rightMotor);
 
             Assert.False(lstZombies[1].IsFreedUp);
             run.Tap(Buttons.RightShoulder);
@@ -252,6 +261,7 @@ namespace Zombominous.Tests
         {
             using var run = Level.Start();
             Assert.Equal(MediaState.Playing, MediaPlayer.State);
+            Assert.True(MediaPlayer.IsRepeating);
             run.Tap(Buttons.Start);
             Assert.Equal(PauseGame, Level.State(run));
             Assert.Equal(MediaState.Paused, MediaPlayer.State);
