@@ -35,7 +35,7 @@ namespace OstracizedSpace
         public void AddMenuScreen(int ScreenNumber, int NumScrnItems)
         {
             // Uses the shared background from the constructor.
-            MenuScreene temp = new MenuScreene(GameBackGroundImage, NumScrnItems, ScreenNumber);
+            MenuScreene temp = new MenuScreene(GameBackGroundImage, ScreenNumber, NumScrnItems);
             MenuScreenList.Add(temp);
         }
 

@@ -180,6 +180,7 @@ namespace OstracizedSpace
                     else
                     {
                         Engine.playerPosition -= VeritcalDwnIncr;
+                        body.position = Engine.playerPosition;
 
                         if (Engine.playerPosition.Y <= 0f)
                         {

@@ -385,14 +385,14 @@ namespace OstracizedSpace
                                 break;
                         }
                     }
-                    // This is checked after the screen 1 switch, so an A press that just moved to
-                    // screen 2 can also start the level in the same call if item 0 is selected.
-                    if (ActiveScreenNumber == 2) //level selection screen
+                    // Only when screen 1 did not take the press, so an A press that just moved to
+                    // screen 2 or 3 waits there for the next press.
+                    else if (ActiveScreenNumber == 2) //level selection screen
                     {
                         switch (SelectedItemOnScreen)
                         {
-                            // Both entries return the menu to screen 0 for the next visit. Only
-                            // item 0 also sets the in-game sub-state.
+                            // Both entries set the in-game sub-state and return the menu to
+                            // screen 0 for the next visit.
                             case 0: //Level 1
                                 #region Level1Settings
                                 gameState = GamePlayState.MainGame;
@@ -407,6 +407,7 @@ namespace OstracizedSpace
                             case 1: //Level 1 Easy
                                 #region Level1EasySettings
                                 gameState = GamePlayState.MainGame;
+                                gameSubState = GameMainGameSubState.InGame;
 
                                 gameTheme = GameTheme.Normal;
 

@@ -452,6 +452,7 @@ namespace OstracizedSpace
                     // scene before a new description is requested.
                     sceneInterface.AvatarManager.Remove(avatarObject);
                     IsAvatarSubmittedToScenemgr = false;
+                    avatarObject = null;
                     AvatarDescription.BeginGetFromGamer(gamer, LoadAvatarDescription, null);
                 }
             }

@@ -310,7 +310,7 @@ namespace OstracizedSpace
                                 Engine.GameSound.PlaySound();
                                 // The collapse starts only on the hit that brings health to zero,
                                 // and the random rotation choice comes from GetRandomInt(0, 2).
-                                if (SceneEnv.BossHeli.Health <= 0.0f)
+                                if (SceneEnv.BossHeli.Health <= 0.0f && !SceneEnv.BossHeli.IsItCollapsing)
                                 {
                                     SceneEnv.BossHeli.IsItCollapsing = true;
                                     SceneEnv.BossHeli.randomCollapseRot = RandomVarClass.GetRandomInt(0, 2);
@@ -348,10 +348,10 @@ namespace OstracizedSpace
 
                             if (SceneEnv.lstCivilians[j].Health > 0.0f)
                             {
-                                // A round within 20 units of a living civilian takes 30 health and
-                                // is sent back to the player position. No sound is played for this
-                                // hit.
-                                if (Vector3.Distance(SceneEnv.lstCivilians[j].civilBody.position, SceneEnv.lstBullets[i].bulletBody.position) < 20.0f)
+                                // A round still in flight within 20 units of a living civilian
+                                // takes 30 health and is sent back to the player position. No
+                                // sound is played for this hit.
+                                if (SceneEnv.lstBullets[i].bulletBody.body.Visibility != ObjectVisibility.None && Vector3.Distance(SceneEnv.lstCivilians[j].civilBody.position, SceneEnv.lstBullets[i].bulletBody.position) < 20.0f)
                                 {
                                     SceneEnv.lstBullets[i].bulletBody.body.Visibility = ObjectVisibility.None;
                                     SceneEnv.lstBullets[i].bulletBody.position = Engine.playerPosition;

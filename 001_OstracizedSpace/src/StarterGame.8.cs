@@ -28,14 +28,14 @@ namespace OstracizedSpace
                     if (
                         !(Microsoft.Xna.Framework.Vector3.Distance(SceneEnv.lstCivilians[k].civilBody.position,
                             SceneEnv.SplBullet1.lstSubBullets[i].bulletBody.position) < 20)) continue;
-                    // Only this loop checks that the bullet is still visible, so one sub-bullet
-                    // can damage several nearby civilians in the same frame. It is then parked at
-                    // the player position.
+                    // The sub-bullet hurts this one civilian and is parked at the player
+                    // position, so the loop stops here.
                     SceneEnv.SplBullet1.lstSubBullets[i].bulletBody.body.Visibility =
                         SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden;
                     SceneEnv.SplBullet1.lstSubBullets[i].bulletBody.position = Engine.playerPosition;
                     SceneEnv.SplBullet1.lstSubBullets[i].IsActive = false;
                     SceneEnv.lstCivilians[k].Health -= 30;
+                    break;
                 }
 
                 for (var k = 0; k < SceneEnv.lstHelis.Count; k++)
@@ -322,7 +322,7 @@ namespace OstracizedSpace
                 }
                 for (var k = 0; k < SceneEnv.lstHelis.Count; k++)
                 {
-                    if (SceneEnv.lstHelis[k].hCop.body.Visibility == SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden)
+                    if (SceneEnv.lstHelis[k].hCop.body.Visibility == SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden || SceneEnv.lstHelis[k].IsItCollapsing)
                         continue;
 
                     
@@ -337,9 +337,8 @@ namespace OstracizedSpace
                     if (SceneEnv.lstTrucks[k].realTruck.body.Visibility != SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden)
                         SceneEnv.lstTrucks[k].Health = 0;
                     
-                    // A truck that already had zero health is also set burning, even if it is
-                    // hidden.
-                    if (SceneEnv.lstTrucks[k].Health > 0) continue;
+                    // A truck that is dead or already burning is left as it is.
+                    if (SceneEnv.lstTrucks[k].Health > 0 || !SceneEnv.lstTrucks[k].IsAlive || SceneEnv.lstTrucks[k].IsItBurning) continue;
                     SceneEnv.lstTrucks[k].IsItBurning = true;
                     SceneEnv.lstTrucks[k].FireCT.timeFlagStart = false;
                 }
@@ -663,6 +662,7 @@ namespace OstracizedSpace
             Microsoft.Xna.Framework.Matrix xFormsTrans = Microsoft.Xna.Framework.Matrix.CreateRotationY(rotation.Y)*Microsoft.Xna.Framework.Matrix.CreateRotationX(rotation.X)*
                                          Microsoft.Xna.Framework.Matrix.CreateRotationZ(rotation.Z)*Microsoft.Xna.Framework.Matrix.CreateScale(0.8f)*
                                          Microsoft.Xna.Framework.Matrix.CreateTranslation(posOffset);
+            prevPropPosition = currentPropPosition;
             foreach (Microsoft.Xna.Framework.Graphics.ModelMesh mesh in propModel.Meshes)
             {
                 foreach (Microsoft.Xna.Framework.Graphics.BasicEffect effect in mesh.Effects)
@@ -672,9 +672,8 @@ namespace OstracizedSpace
                     effect.World = xFormsTrans * bonesWorldSpace[boneNumber];
                     effect.View = Camera.view;
                     effect.Projection = Camera.projection;
-                    // The previous and current prop positions are updated for each effect, so with
-                    // several meshes they end up holding the last two effects' translations.
-                    prevPropPosition = currentPropPosition;
+                    // The previous position is kept once per draw, above, so it stays last
+                    // frame's whatever the number of meshes.
                     currentPropPosition = effect.World.Translation;
                 }
                 mesh.Draw();

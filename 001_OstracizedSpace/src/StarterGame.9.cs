@@ -42,6 +42,7 @@ namespace OstracizedSpace
             Matrix propWorldSpaceMat = Matrix.CreateRotationY(rotation.Y) * Matrix.CreateRotationX(rotation.X) *
                                         Matrix.CreateRotationZ(rotation.Z) * Matrix.CreateScale(2.0f) * Matrix.CreateTranslation(posOffset);
 
+            prevPropPosition = currentPropPosition;
             foreach (ModelMesh mesh in propModel.Meshes)
             {
                 foreach (BasicEffect effect in mesh.Effects)
@@ -52,10 +53,8 @@ namespace OstracizedSpace
                     effect.View = Camera.view;
                     effect.Projection = Camera.projection;
 
-                    // This runs once per effect, so with several effects prevPropPosition ends up
-                    // as the previous effect's position, not last frame's. It still equals last
-                    // frame's value only when the model has exactly one effect.
-                    prevPropPosition = currentPropPosition;
+                    // prevPropPosition is kept once per draw, above, so it stays last frame's
+                    // whatever the number of effects.
                     currentPropPosition = effect.World.Translation;
                 }
 
@@ -676,11 +675,11 @@ namespace OstracizedSpace
             else
             {
                 rotationMatrix = MathUtil.Vector3ToMatrix(Engine.playerRotation - rotationOffset);
-                // This overwrites the headOffset field, so after first-person mode the
-                // third-person look-at uses the rotated head offset.
-                headOffset = Vector3.Transform(Engine.avatarHeadOffset, rotationMatrix);
+                // The rotated head offset is kept apart from headOffset, which the third-person
+                // look-at uses.
+                Vector3 rotatedHeadOffset = Vector3.Transform(Engine.avatarHeadOffset, rotationMatrix);
 
-                Camera.viewPosition = Engine.playerPosition + headOffset;
+                Camera.viewPosition = Engine.playerPosition + rotatedHeadOffset;
                 transformedReference = Vector3.Transform(new Vector3(0, 0, 1), rotationMatrix);
                 Camera.viewLookAt = Camera.viewPosition + transformedReference;
 

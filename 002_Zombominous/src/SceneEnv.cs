@@ -757,6 +757,7 @@ namespace Zombominous
                                 mcExplosionParticleSystem.World = Matrix.CreateTranslation(lstZombieTraps[i].zTrap.position + new Vector3(0,0.50f,0));
                                 mcExplosionParticleSystem.ExplosionColor = Color.Red;
                                 mcExplosionParticleSystem.SetupToAutoExplodeEveryInterval(1f);
+                                break;
                             }
                         }
                     }

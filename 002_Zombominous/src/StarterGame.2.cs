@@ -166,9 +166,9 @@ namespace Zombominous
             SceneEnv.pistolGun.gun.body.Visibility = ObjectVisibility.RenderedAndCastShadows;
             SceneEnv.pistolGun.gun.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * makeThisLittle;
 
-            // The bat is built from gunPistolModel and is not submitted to the scene here.
+            // The bat is built from baseBallBatModel and is not submitted to the scene here.
             SceneEnv.baseBallBat = new PlayerGun();
-            SceneEnv.baseBallBat.gun = new SunburnObject(gunPistolModel);
+            SceneEnv.baseBallBat.gun = new SunburnObject(baseBallBatModel);
             SceneEnv.baseBallBat.gun.body.UpdateType = UpdateType.Dynamic;
             SceneEnv.baseBallBat.gun.body.Visibility = ObjectVisibility.RenderedAndCastShadows;
             SceneEnv.baseBallBat.gun.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * makeThisLittle;

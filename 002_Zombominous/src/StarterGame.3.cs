@@ -100,11 +100,12 @@ namespace Zombominous
         {
             //Load the Assets
             //Take care to call this, whenever the signed in gamer is changed
-            if (avatarRenderer == null)
+            if (avatarRenderer == null && !IsAvatarDescriptionPending)
             {
                 //To make sure, we are not disposing sth, just as this is Loaded Asynchorously
                 UnloadAvatar();
 
+                IsAvatarDescriptionPending = true;
                 AvatarDescription.BeginGetFromGamer(gamer, LoadAvatarDescription, null);
             }
 
@@ -113,11 +114,13 @@ namespace Zombominous
             {
                 // A renderer disposed at level end needs its old avatar taken out of the scene's
                 // avatar manager before a new description is requested.
-                if (avatarRenderer.IsDisposed)
+                if (avatarRenderer.IsDisposed && !IsAvatarDescriptionPending)
                 {
                     sceneInterface.AvatarManager.Remove(avatarObject);
                     IsAvatarSubmittedToScenemgr = false;
+                    avatarObject = null;
 
+                    IsAvatarDescriptionPending = true;
                     AvatarDescription.BeginGetFromGamer(gamer, LoadAvatarDescription, null);
                 }
             }
@@ -142,6 +145,7 @@ namespace Zombominous
         private void LoadAvatarDescription(IAsyncResult result)
         {
             avatarDescription = AvatarDescription.EndGetFromGamer(result);
+            IsAvatarDescriptionPending = false;
 
             if (avatarDescription.IsValid)
             {
@@ -578,10 +582,10 @@ namespace Zombominous
 
                                 LoadAvatar(Gamer.SignedInGamers[Engine.gamePadDevice.PlayerIndex]);
 
-                                // IsAvatarLoaded is only set once the renderer reports Ready, so
-                                // this block, including LoadAvatar, repeats every frame until
-                                // then.
-                                if (avatarRenderer != null && avatarRenderer.State == AvatarRendererState.Ready)
+                                // IsAvatarLoaded is only set once the renderer reports Ready, or
+                                // the description came back invalid, so this block, including
+                                // LoadAvatar, repeats every frame until then.
+                                if ((avatarRenderer != null && avatarRenderer.State == AvatarRendererState.Ready) || (!IsAvatarDescriptionPending && !IsAvatarDescriptionValid))
                                 {
                                     if (IsAvatarDescriptionValid)
                                     {

@@ -193,16 +193,16 @@ namespace Zombominous
                     #endregion
 
                      #region Select A Main Menu Item of New Game
-                    // This check runs after the title menu handling on the same press. A screen
-                    // change made above can fall through into this branch within one frame.
-                    if (ActiveScreenNumber == 2)
+                    // Only when the title menu did not take the press, so a screen change made
+                    // above waits for the next press on the new screen.
+                    else if (ActiveScreenNumber == 2)
                     {
 
                         //For Menu Pane 1 and Item 1
                         switch (SelectedItemOnScreen)
                         {
-                            // Item 0 starts straight into InGame. Item 1 leaves the sub state
-                            // unchanged, so the game resumes at whatever sub state was set before.
+                            // Both items start straight into InGame, whatever sub state an earlier
+                            // game left.
                             case 0: gameState = GamePlayState.MainGame;
                                 gameSubState = GameMainGameSubState.InGame;
                                 gameTheme = GameTheme.Normal;
@@ -210,6 +210,7 @@ namespace Zombominous
                                 SelectedItemOnScreen = 0;
                                 break;
                             case 1: gameState = GamePlayState.MainGame;
+                                gameSubState = GameMainGameSubState.InGame;
                                 gameTheme = GameTheme.Normal;
                                 ActiveScreenNumber = 0;
                                 SelectedItemOnScreen = 0;

@@ -118,6 +118,7 @@ namespace Zombominous
         Vector3 rotationOffset = new Vector3(0f, 3.14f, 0f);
         Vector3 headOffset = new Vector3(0, 40, 0);
         bool IsAvatarDescriptionValid = false;
+        bool IsAvatarDescriptionPending = false;
         bool IsInThisLoop2 = false;
         bool executeOne = false;
         bool executeTwo = false;

@@ -54,10 +54,13 @@ namespace OstracizedSpace.Tests
 
         static bool Shown(SunburnObject sObject) { return sObject.body.Visibility != ObjectVisibility.None; }
 
-        // From the start screen: A, then A on Play, into the tutorial.
+        // From the start screen: A, then A on Play opens the level screen, A on Normal starts.
         void PlayFromTheMenu()
         {
             run.Tap(Buttons.A);
+            run.Tap(Buttons.A);
+            Assert.Equal(2, run.Get<int>("ActiveScreenNumber"));
+            Assert.Equal(GameState.Menu, State);
             run.Tap(Buttons.A);
         }
 
@@ -88,6 +91,25 @@ namespace OstracizedSpace.Tests
             Vector2 aim = Vector2.Normalize(new Vector2(target.X - Engine.playerPosition.X, target.Y - Engine.playerPosition.Y - 10));
             Func<float, float> raw = v => v == 0 ? 0 : Math.Sign(v) * (Math.Abs(v) * (1 - 0.265f) + 0.265f);
             VirtualGamePad.SetRightStick(new Vector2(raw(aim.X), raw(aim.Y)));
+        }
+
+        // A round in flight, standing still at a point.
+        static void RoundAt(Bullet round, Vector3 at)
+        {
+            round.IsActive = true;
+            round.bulletBody.body.Visibility = ObjectVisibility.RenderedOnly;
+            round.bulletBody.position = round.startPos = at;
+            round.bulletRay.Direction = Vector3.Zero;
+        }
+
+        // Two unborn civilians given full health: one far up on the right, one where she stands.
+        static Civilian[] FarAndNearCivilians()
+        {
+            Civilian far = SceneEnv.lstCivilians[SceneEnv.lstCivilians.Count - 2], near = SceneEnv.lstCivilians[SceneEnv.lstCivilians.Count - 1];
+            far.Health = near.Health = 100;
+            far.civilBody.position = Engine.playerPosition + new Vector3(60, 40, 0);
+            near.civilBody.position = Engine.playerPosition;
+            return new[] { far, near };
         }
 
         void EndTheLevel()
@@ -135,6 +157,13 @@ namespace OstracizedSpace.Tests
         public void SticksMoveJumpAimAndFireAndShotEnemiesGoDownWithTheirCues()
         {
             Playing(2);
+            // A round spends itself on the first civilian it reaches; one by her is not hurt.
+            Civilian[] civilians = FarAndNearCivilians();
+            RoundAt(SceneEnv.lstBullets[0], civilians[0].civilBody.position);
+            run.Call("MoveBullet");
+            Assert.Equal(70f, civilians[0].Health);
+            Assert.Equal(100f, civilians[1].Health);
+
             VirtualGamePad.SetLeftStick(new Vector2(-1, 0));
             run.Frames(20);
             VirtualGamePad.SetLeftStick(Vector2.Zero);
@@ -144,6 +173,9 @@ namespace OstracizedSpace.Tests
             VirtualGamePad.SetLeftStick(Vector2.Zero);
             Assert.True(run.RunUntil(() => Engine.playerPosition.Y > 10, Second));
             Assert.Contains("swosh1", run.Cues);
+            // On the way down her body comes down with her, frame by frame.
+            Assert.True(run.RunUntil(() => SceneEnv.MainPrincess.IsGoneUp && Engine.playerPosition.Y < 10, Second));
+            Assert.Equal(Engine.playerPosition.Y, SceneEnv.MainPrincess.body.position.Y);
             Assert.True(run.RunUntil(() => Engine.playerPosition.Y == 0, Second));
 
             Assert.True(run.RunUntil(() => SceneEnv.lstTrucks.Any(t => t.IsAlive), 6 * Second));
@@ -181,6 +213,13 @@ namespace OstracizedSpace.Tests
         public void XYAndBFireTheSpecialShotsEachSpendingItsAmmo()
         {
             Playing(1);
+            // A sub-bullet too spends itself on the first civilian it reaches.
+            Civilian[] civilians = FarAndNearCivilians();
+            RoundAt(SceneEnv.SplBullet1.lstSubBullets[0], civilians[0].civilBody.position);
+            run.Call("MoveSpecialSubBullets1");
+            Assert.Equal(70f, civilians[0].Health);
+            Assert.Equal(100f, civilians[1].Health);
+
             SceneEnv.NoOfSplBullets = 1;
             SceneEnv.NoOfUmbSplBullets = 1;
             SceneEnv.NoOfVerySplBullets = 1;
@@ -205,7 +244,7 @@ namespace OstracizedSpace.Tests
             Assert.True(run.RunUntil(() => SceneEnv.IsVerySplBulletEffectDone, 6 * Second));
             run.Frames(1);
             Assert.All(SceneEnv.lstCivilians.Where(c => c.HasTookBirth), c => Assert.True(c.HasDied));
-            // The blast also sets the trucks not yet sent in burning; they must not count as shot.
+            // Trucks not yet sent in are left alone by the blast; none counts as shot.
             run.Frames(3 * Second);
             Assert.InRange(SceneEnv.NoofTrucksShot, 0, SceneEnv.NoofTrucksGenerated);
         }
@@ -310,9 +349,16 @@ namespace OstracizedSpace.Tests
             Assert.Equal(SceneEnv.bossHealth, boss.Health);
 
             boss.SuperProtectionCounter = SceneEnv.bossProtectionOnFrames - 1;
+            VirtualGamePad.SetRightStick(Vector2.Zero);
+            run.Frames(1);
+            Assert.False(boss.IsSuperProtectionOn);
+            // The round that takes its last health starts the fall, with the fire cue.
+            SceneEnv.lstBullets.ForEach(b => b.IsActive = false);
             boss.Health = 0.2f;
-            Assert.True(run.RunUntil(() => boss.IsItCollapsing || !boss.IsAlive, Second));
-            Assert.Contains("fire_1", run.Cues);
+            RoundAt(SceneEnv.lstBullets[0], boss.hCop.position);
+            run.Call("MoveBullet");
+            Assert.True(boss.IsItCollapsing);
+            Assert.Equal("fire_1", Engine.GameSound.SoundName);
             Assert.True(run.RunUntil(() => Sub == SubState.LevelEnded, 2 * Second));
             Assert.False(SceneEnv.IsLevelForcedToEnd);
             Assert.DoesNotContain(SceneEnv.lstCivilians, c => c.HasTookBirth);
@@ -340,6 +386,14 @@ namespace OstracizedSpace.Tests
             run.Tap(Buttons.A);
             Assert.Equal(GameState.Menu, State);
             Assert.Equal(100f, SceneEnv.PlayerHealth);
+
+            // A new game on Expert starts in play, not on the last game's end screen.
+            run.Tap(Buttons.A);
+            run.Tap(Buttons.A);
+            run.Tap(Buttons.DPadDown);
+            run.Tap(Buttons.A);
+            Assert.Equal(GameState.MainGame, State);
+            Assert.Equal(SubState.InGame, Sub);
         }
 
         [Fact]

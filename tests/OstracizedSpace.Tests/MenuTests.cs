@@ -67,10 +67,11 @@ namespace OstracizedSpace.Tests
         {
             using var run = AtMainMenu(trial: false);
             run.Tap(Buttons.DPadDown);
+            MediaPlayer.Volume = 0.9f;
             run.Tap(Buttons.A);
             Assert.Equal(3, run.Get<int>("ActiveScreenNumber"));
+            Assert.Equal(0.9f, MediaPlayer.Volume, 3);
 
-            MediaPlayer.Volume = 0.9f;
             run.Tap(Buttons.A);
             Assert.Equal(1f, MediaPlayer.Volume, 3);
             Assert.Equal("some_change", Engine.GameSound.SoundName);

@@ -11,12 +11,13 @@ namespace Zombominous.Tests
     // Starts a game from the menu and sets up what a gameplay test needs.
     static class Level
     {
-        // Title, Play, X past the tutorial; the first loading screen and (unless asked for) the
+        // Title, Play, Normal, X past the tutorial; the first loading screen and (unless asked for) the
         // civilian banner count as shown. The hero is in block A, floor 1, at (-11, 20, -200).
         public static GameRun Start(int level = 1, bool practiceDone = true, bool trial = false, bool banner = false)
         {
             var run = new GameRun(trial);
             run.Tap(Buttons.Start);
+            run.Tap(Buttons.A);
             run.Tap(Buttons.A);
             run.Tap(Buttons.X);
             SceneEnv.GameStartSplashScreen = true;

@@ -83,6 +83,14 @@ namespace Zombominous.Tests
             Assert.True(IsGameOver);
             run.Tap(Buttons.A);
             Assert.Equal(Menu, Level.State(run));
+
+            // A new game on Expert starts in play, not on the last game's end screen.
+            run.Tap(Buttons.Start);
+            run.Tap(Buttons.A);
+            run.Tap(Buttons.DPadDown);
+            run.Tap(Buttons.A);
+            Assert.Equal(MainGame, Level.State(run));
+            Assert.Equal(InGame, Level.Sub(run));
         }
 
         [Fact]

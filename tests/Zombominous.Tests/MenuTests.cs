@@ -66,11 +66,12 @@ namespace Zombominous.Tests
         {
             using var run = AtMainMenu(trial: false);
             run.Tap(Buttons.DPadDown);
+            MediaPlayer.Volume = 0.9f;
             run.Tap(Buttons.A);
             Assert.Equal(3, run.Get<int>("ActiveScreenNumber"));
+            Assert.Equal(0.9f, MediaPlayer.Volume, 3);
             MenuItem[] items = run.Get<MenuSystem>("MainMenuSystem").MenuScreenList[3].lstMenuItems.ToArray();
 
-            MediaPlayer.Volume = 0.9f;
             run.Tap(Buttons.A);
             Assert.Equal(1f, MediaPlayer.Volume, 3);
             Assert.Equal("some_change", Engine.GameSound.SoundName);

@@ -21,6 +21,10 @@ namespace Zombominous.Tests
             using var run = new GameRun(trial: false);
             run.Tap(Buttons.Start);
             run.Tap(Buttons.A);
+            // A on Play opens the difficulty screen; A on Normal starts.
+            Assert.Equal(2, run.Get<int>("ActiveScreenNumber"));
+            Assert.Equal(GamePlayState.Menu, Level.State(run));
+            run.Tap(Buttons.A);
             foreach (Buttons button in new[] { Buttons.A, Buttons.A, Buttons.B, Buttons.A, Buttons.A, Buttons.A })
                 run.Tap(button);
             Assert.Equal(4, currentScriptSceneTexIndex);
@@ -167,6 +171,7 @@ namespace Zombominous.Tests
             Level.Trigger(run, false, true);
             Assert.True(IsBatSwung);
             Assert.Equal("bat_swing_1", Engine.GameSound.SoundName);
+            Assert.Same(run.Get<Microsoft.Xna.Framework.Graphics.Model>("baseBallBatModel"), baseBallBat.gun.body.Model);
             Assert.Equal(5, lstZombies.FindAll(z => z.Health == 65f).Count);
 
             // A hit turns into a knockback near the end of the 0.6 s swing clip, whose end frees
