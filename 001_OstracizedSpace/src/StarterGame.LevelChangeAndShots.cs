@@ -17,7 +17,7 @@ namespace OstracizedSpace
         /// </summary>
         private void LevelChangeParametersSet()
         {
-            SceneEnv.PlayerHealth = moveScale;
+            SceneEnv.PlayerHealth = fullHealth;
             SceneEnv.NoOfCiviliansDied = 0;
             SceneEnv.NoOfCiviliansGenerated = 0;
             SceneEnv.NoofHelisGenerated = 0;
@@ -52,7 +52,7 @@ namespace OstracizedSpace
             // them as fresh for the new level.
             for (int i = 0; i < SceneEnv.lstCivilians.Count; i++)
             {
-                SceneEnv.lstCivilians[i].Health = moveScale;
+                SceneEnv.lstCivilians[i].Health = fullHealth;
                 SceneEnv.lstCivilians[i].HasTookBirth = false;
                 SceneEnv.lstCivilians[i].HasDied = false;
                 SceneEnv.lstCivilians[i].ResetAllAlienParameters();
@@ -117,7 +117,7 @@ namespace OstracizedSpace
 
             for (int i = 0; i < SceneEnv.lstCivilians.Count; i++)
             {
-                SceneEnv.lstCivilians[i].Health = moveScale;
+                SceneEnv.lstCivilians[i].Health = fullHealth;
                 SceneEnv.lstCivilians[i].HasTookBirth = false;
                 SceneEnv.lstCivilians[i].HasDied = false;
                 SceneEnv.lstCivilians[i].ResetAllAlienParameters();

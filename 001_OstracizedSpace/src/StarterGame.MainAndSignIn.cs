@@ -116,13 +116,13 @@ namespace OstracizedSpace
                 SceneEnv.IsControlScreenToBeDrawn = false;
 
                //reset vars to default values
-                    SceneEnv.PlayerHealth = moveScale; 
+                    SceneEnv.PlayerHealth = fullHealth; 
           
             // Civilians are hidden and marked as not born, so they are spawned again instead of
             // being drawn where they were.
             for (int j = 0; j < SceneEnv.lstCivilians.Count; j++)
                     {
-                        SceneEnv.lstCivilians[j].Health = moveScale;
+                        SceneEnv.lstCivilians[j].Health = fullHealth;
                         SceneEnv.lstCivilians[j].HasTookBirth = false;
                         SceneEnv.lstCivilians[j].HasDied = false;
                         SceneEnv.lstCivilians[j].ResetAllAlienParameters();
@@ -144,7 +144,7 @@ namespace OstracizedSpace
                     SceneEnv.currentLevel = 0;
                     for (int j = 0; j < SceneEnv.lstCivilians.Count; j++)
                     {
-                        SceneEnv.lstCivilians[j].Health = moveScale;
+                        SceneEnv.lstCivilians[j].Health = fullHealth;
                         SceneEnv.lstCivilians[j].HasTookBirth = false;
                         SceneEnv.lstCivilians[j].HasDied = false;
                         SceneEnv.lstCivilians[j].ResetAllAlienParameters();

@@ -158,9 +158,9 @@ namespace OstracizedSpace
                 Microsoft.Xna.Framework.Vector3.Distance(SceneEnv.UmbBullet1.bulletBody.position,
                     SceneEnv.UmbBullet1.startPos);
 
-            // When the main umbrella bullet reaches moveScale units from its start, it bursts and
+            // When the main umbrella bullet reaches 100 units from its start, it bursts and
             // sends ten sub-bullets toward building tops.
-            if (SceneEnv.UmbBullet1.distanceFromStart >= moveScale)
+            if (SceneEnv.UmbBullet1.distanceFromStart >= 100)
             {
                 SceneEnv.UmbBullet1.bulletBody.body.Visibility =
                     SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden;

@@ -646,8 +646,8 @@ namespace OstracizedSpace
         private void LevelStartParametersSet()
         {
             SceneEnv.currentLevel = 0;
-            // Player health and each civilian's health start from moveScale.
-            SceneEnv.PlayerHealth = moveScale;
+            // Player health and each civilian's health start from fullHealth.
+            SceneEnv.PlayerHealth = fullHealth;
             SceneEnv.NoOfCiviliansDied = 0;
             SceneEnv.NoOfCiviliansGenerated = 0;
             SceneEnv.NoofHelisGenerated = 0;
@@ -686,7 +686,7 @@ namespace OstracizedSpace
             //Kill Civilans
             for (int index = 0; index < SceneEnv.lstCivilians.Count; index++)
             {
-                SceneEnv.lstCivilians[index].Health = moveScale;
+                SceneEnv.lstCivilians[index].Health = fullHealth;
                 // Clearing HasTookBirth and HasDied lets each civilian be spawned again.
                 SceneEnv.lstCivilians[index].HasTookBirth = false;
                 SceneEnv.lstCivilians[index].HasDied = false;

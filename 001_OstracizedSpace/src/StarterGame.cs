@@ -33,7 +33,7 @@ namespace OstracizedSpace
 
         #region Variable Declarations
 
-        const float moveScale = 100;
+        const float fullHealth = 100;
         /// <summary>
         /// FIELD Declarations [SUNBLURN SUPERVISORS]
         /// </summary>

@@ -535,7 +535,7 @@ namespace Zombominous
                 if (SceneEnv.lstShoppingItems[i].IsSelected)
                 {
                     globalSpriteBatch.Draw(SceneEnv.lstShoppingItems[i].shoppingScreenTex, SceneEnv.lstShoppingItems[i].position, null, Color.White, 0.0f, Vector2.Zero, 1.0f, SpriteEffects.None, 1.0f);
-                    globalSpriteBatch.DrawString(menuFont, selectedIndex.ToString(), new Vector2(moveScale, 140.0f), Color.White);
+                    globalSpriteBatch.DrawString(menuFont, selectedIndex.ToString(), new Vector2(100.0f, 140.0f), Color.White);
                 }
             }
         }

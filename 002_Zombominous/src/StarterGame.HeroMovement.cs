@@ -418,7 +418,7 @@ namespace Zombominous
             }
 
             // Holding the left trigger makes the meter rise 1.5 per frame until it passes
-            // moveScale, then fall 1.7 per frame. It rises again once it drops below zero or 0.65
+            // 100, then fall 1.7 per frame. It rises again once it drops below zero or 0.65
             // seconds of the counter have passed. Both bat power branches do the same thing.
             if (input.IsAButtonGotPressed(Buttons.LeftTrigger, gamePlayerIndex))
             {
@@ -426,7 +426,7 @@ namespace Zombominous
                 {
                     if (IsPowerReachedHighValue == false)
                     {
-                        if (SceneEnv.PowerValue <= moveScale)
+                        if (SceneEnv.PowerValue <= 100)
                         {
                             SceneEnv.PowerValue += 1.5f;
                         }
@@ -461,7 +461,7 @@ namespace Zombominous
                 {
                     if (IsPowerReachedHighValue == false)
                     {
-                        if (SceneEnv.PowerValue <= moveScale)
+                        if (SceneEnv.PowerValue <= 100)
                         {
                             SceneEnv.PowerValue += 1.5f;
                         }

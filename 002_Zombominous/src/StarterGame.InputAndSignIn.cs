@@ -676,9 +676,9 @@ namespace Zombominous
             #region Resetting Benin Parameters
             SceneEnv.IsControlScreenToBeDrawn = false;
 
-            // Health is reset to moveScale, the same value the civilians get below, so the player
+            // Health is reset to fullHealth, the same value the civilians get below, so the player
             // and the civilians start equal.
-            SceneEnv.PlayerHealth = moveScale;
+            SceneEnv.PlayerHealth = fullHealth;
             SceneEnv.NoOfZombieTrapsPresent = 3;
 
             SceneEnv.BloodSplatterCount = 0;
@@ -701,9 +701,9 @@ namespace Zombominous
             SceneEnv.TwoCiviliansPresent = false;
             for (int i = 0; i < SceneEnv.lstCivilians.Count; i++)
             {
-                SceneEnv.lstCivilians[i].Health = moveScale;
+                SceneEnv.lstCivilians[i].Health = fullHealth;
                 SceneEnv.lstCivilians[i].HelpCryCounter = 0;
-                SceneEnv.lstCivilians[i].previousHealth = moveScale;
+                SceneEnv.lstCivilians[i].previousHealth = fullHealth;
 
                 SceneEnv.lstCivilians[i].CShieldObject.body.Visibility = ObjectVisibility.None;
                 SceneEnv.lstCivilians[i].IsHavingShield = false;

@@ -49,13 +49,13 @@ namespace Zombominous
 
         /// <summary>
         /// Puts a new game in its starting state. The level goes back to 0 and the player and every
-        /// civilian get full health (moveScale). Every zombie and trap is hidden. Unlike
+        /// civilian get full health. Every zombie and trap is hidden. Unlike
         /// LevelChangeParametersSet, this leaves the level counters and the kill target untouched.
         /// </summary>
         private void LevelStartParametersSet()
         {
             SceneEnv.currentLevel = 0;
-            SceneEnv.PlayerHealth = moveScale;
+            SceneEnv.PlayerHealth = fullHealth;
             SceneEnv.IsLvlStartCivilianLocDisplayed = false;
             SceneEnv.civilMsgStartVec = SceneEnv.civilMsgStartVec1;
             SceneEnv.civilMsgStartVecT = SceneEnv.civilMsgStartVec2;
@@ -78,9 +78,9 @@ namespace Zombominous
             }
             for (int i = 0; i < SceneEnv.lstCivilians.Count; i++)
             {
-                SceneEnv.lstCivilians[i].Health = moveScale;
+                SceneEnv.lstCivilians[i].Health = fullHealth;
                 SceneEnv.lstCivilians[i].HelpCryCounter = 0;
-                SceneEnv.lstCivilians[i].previousHealth = moveScale;
+                SceneEnv.lstCivilians[i].previousHealth = fullHealth;
             }
 
 
@@ -95,7 +95,7 @@ namespace Zombominous
         {
             if (SceneEnv.currentLevel == 0)
             {
-                SceneEnv.PlayerHealth = moveScale;
+                SceneEnv.PlayerHealth = fullHealth;
 
             }
             for (int i = 0; i < SceneEnv.lstZombies.Count; i++)
@@ -111,9 +111,9 @@ namespace Zombominous
             }
             for (int i = 0; i < SceneEnv.lstCivilians.Count; i++)
             {
-                SceneEnv.lstCivilians[i].Health = moveScale;
+                SceneEnv.lstCivilians[i].Health = fullHealth;
                 SceneEnv.lstCivilians[i].HelpCryCounter = 0;
-                SceneEnv.lstCivilians[i].previousHealth = moveScale;
+                SceneEnv.lstCivilians[i].previousHealth = fullHealth;
             }
 
 
@@ -255,8 +255,8 @@ namespace Zombominous
                         if (SceneEnv.BloodSplatterCount >= SceneEnv.lstShoppingItems[selectedIndex].AmmoPrice)
                         {
                             // Each purchase adds 10 health, but only while health is below
-                            // moveScale. The clamp below stops the 10 from going over the maximum.
-                            if (SceneEnv.PlayerHealth < moveScale)
+                            // fullHealth. The clamp below stops the 10 from going over the maximum.
+                            if (SceneEnv.PlayerHealth < fullHealth)
                             {
                                 SceneEnv.PlayerHealth += 10.0f;
                                 SceneEnv.BloodSplatterCount -= (int)SceneEnv.lstShoppingItems[selectedIndex].AmmoPrice;
@@ -271,9 +271,9 @@ namespace Zombominous
                                 }
 
                             }
-                            if (SceneEnv.PlayerHealth > moveScale)
+                            if (SceneEnv.PlayerHealth > fullHealth)
                             {
-                                SceneEnv.PlayerHealth = moveScale;
+                                SceneEnv.PlayerHealth = fullHealth;
                             }
                         }
                         else

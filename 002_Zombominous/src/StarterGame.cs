@@ -18,9 +18,9 @@ namespace Zombominous
     /// </summary>
     public partial class StarterGame : Microsoft.Xna.Framework.Game
     {
-        #region Variable Declarations (as in the first game)
+        #region Variable Declarations
 
-        const float moveScale = 100;
+        const float fullHealth = 100;
         SunBurnCoreSystem sunBurnCoreSystem;
         FrameBuffers frameBuffers;
         SceneState sceneState;
