@@ -37,10 +37,10 @@ namespace OstracizedSpace
             AnimationSceneObject = new SceneObject((Model)null);
             animationController = new AnimationController(model);
 
-            AnimationClip firstClip;
-            if (model.AnimationClips.TryGetValue("Idle", out firstClip))
+            AnimationClip idleClip;
+            if (model.AnimationClips.TryGetValue("Idle", out idleClip))
             {
-                animationController.StartClip(firstClip);
+                animationController.StartClip(idleClip);
             }
             else
             {

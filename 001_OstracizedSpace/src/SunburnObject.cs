@@ -14,9 +14,9 @@ namespace OstracizedSpace
         //The body of this object
         public SceneObject body;
         //CTOR
-        public SunburnObject(Model modelOne)
+        public SunburnObject(Model model)
         {
-            body = new SceneObject(modelOne);
+            body = new SceneObject(model);
         }
         //Position
         public Vector3 position;
@@ -24,7 +24,7 @@ namespace OstracizedSpace
         /// Defaults to zero, so a caller that sets IsScaleAVector must also fill this in, or the
         /// world matrix collapses to a point.
         /// </summary>
-        public Vector3 scales = Microsoft.Xna.Framework.Vector3.Zero;
+        public Vector3 scales = Vector3.Zero;
         //Rotation
         public Vector3 rotation;
         public float scale = 1.0f;

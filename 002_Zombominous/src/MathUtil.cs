@@ -77,7 +77,7 @@ namespace Zombominous
         {
             // t is a distance, not a fraction, so the point lies t units from pos1 toward pos2 and
             // can pass beyond pos2.
-            return pos1 = pos1 + (Vector3.Normalize((pos2 - pos1)) * t);
+            return pos1 + (Vector3.Normalize((pos2 - pos1)) * t);
         }
 
         public static Vector3 NewPositionInDirection(Vector3 originalPos, Vector3 direction, float t)

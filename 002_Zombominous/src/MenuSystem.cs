@@ -35,16 +35,14 @@ namespace Zombominous
         public void AddMenuScreen(int ScreenNumber, int NumScrnItems)
         {
             // Uses the shared background from the constructor.
-            MenuScreene temp = new MenuScreene(GameBackGroundImage, ScreenNumber, NumScrnItems);
-            MenuScreenList.Add(temp);
+            MenuScreenList.Add(new MenuScreene(GameBackGroundImage, ScreenNumber, NumScrnItems));
         }
 
         //method to add another screen with options
         public void AddMenuScreen(Texture2D backGrndImage, int ScreenNum, int NumberOfScrItems)
         {
             // The background passed in is used for this screen only.
-            MenuScreene tempScreen = new MenuScreene(backGrndImage, ScreenNum, NumberOfScrItems);
-            MenuScreenList.Add(tempScreen);
+            MenuScreenList.Add(new MenuScreene(backGrndImage, ScreenNum, NumberOfScrItems));
         }
 
         internal void MenuInput()
