@@ -4,6 +4,7 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Input;
 using DPSF.ParticleSystems;
 using DPSF;
+using SynapseGaming.LightingSystem.Core;
 
 namespace OstracizedSpace
 {
@@ -43,7 +44,7 @@ namespace OstracizedSpace
         public void Update()
         {
             // A hidden princess neither moves nor animates.
-            if (body.AnimationSceneObject.Visibility != SynapseGaming.LightingSystem.Core.ObjectVisibility.None)
+            if (body.AnimationSceneObject.Visibility != ObjectVisibility.None)
             {
                 MovePrincess();
                 body.Update();
@@ -56,25 +57,25 @@ namespace OstracizedSpace
             // once when it appears and then only turns.
             if (state == PrincessState.RunLeftThrow)
             {
-                if (SceneEnv.MainPrincess.SplThrowEffect.body.Visibility == SynapseGaming.LightingSystem.Core.ObjectVisibility.None)
+                if (SceneEnv.MainPrincess.SplThrowEffect.body.Visibility == ObjectVisibility.None)
                 {
                     SceneEnv.MainPrincess.SplThrowEffect.position = SceneEnv.MainPrincess.body.position + SplThrowEffectOffset;
                     SceneEnv.MainPrincess.SplThrowEffect.scale = 2f;
-                    SceneEnv.MainPrincess.SplThrowEffect.body.Visibility = SynapseGaming.LightingSystem.Core.ObjectVisibility.Rendered;
+                    SceneEnv.MainPrincess.SplThrowEffect.body.Visibility = ObjectVisibility.Rendered;
                     SceneEnv.MainPrincess.SplThrowEffect.UpdateWorld();
                 }
             }
             else
             {
-                if (SceneEnv.MainPrincess.SplThrowEffect.body.Visibility != SynapseGaming.LightingSystem.Core.ObjectVisibility.None)
+                if (SceneEnv.MainPrincess.SplThrowEffect.body.Visibility != ObjectVisibility.None)
                 {
-                    SceneEnv.MainPrincess.SplThrowEffect.body.Visibility = SynapseGaming.LightingSystem.Core.ObjectVisibility.None;
+                    SceneEnv.MainPrincess.SplThrowEffect.body.Visibility = ObjectVisibility.None;
                     SceneEnv.MainPrincess.SplThrowEffect.UpdateWorld();
                 }
                 
             }
 
-            if (SceneEnv.MainPrincess.SplThrowEffect.body.Visibility != SynapseGaming.LightingSystem.Core.ObjectVisibility.None)
+            if (SceneEnv.MainPrincess.SplThrowEffect.body.Visibility != ObjectVisibility.None)
             {
                 // Spins the effect 0.1 radians about Y on each call while it is visible.
                 SceneEnv.MainPrincess.SplThrowEffect.rotation += SplThrowEffectRotIncr;

@@ -244,8 +244,8 @@ namespace OstracizedSpace
         /// </summary>
         public Vector2 Convert3DTo2D(Vector3 vector3D)
         {
-            Vector2 transhVector2 ;
-            transhVector2 = new Vector2(0,0);
+            Vector2 screenPosition ;
+            screenPosition = new Vector2(0,0);
             Vector4 vector = Vector4.Transform(vector3D, Camera.view * Camera.projection);
             if (vector.Z > 0.0f)
             {
@@ -254,10 +254,10 @@ namespace OstracizedSpace
                 Vector3 screenCoord = new Vector3((vector.X / vector.W), (vector.Y / vector.W), vector.Z / vector.W);
                 // Maps NDC (-1..1) to pixels, with Y flipped because screen Y grows downward. For
                 // example, NDC (0.5, 0.5) becomes (960, 180).
-                transhVector2.X = (screenCoord.X * 640f) + 640f;
-                transhVector2.Y = -(screenCoord.Y * 360f) + 360f;
+                screenPosition.X = (screenCoord.X * 640f) + 640f;
+                screenPosition.Y = -(screenCoord.Y * 360f) + 360f;
             }
-            return transhVector2;
+            return screenPosition;
         }
 
         /// <summary>
@@ -304,12 +304,12 @@ namespace OstracizedSpace
                             localPlayerIndex = PlayerIndex.Four;
                             break;
                     }
-                    if (input.IsMenuSelect((PlayerIndex?)localPlayerIndex, out playerIndex))
+                    if (input.IsMenuSelect(localPlayerIndex, out playerIndex))
                     {
                         SelectGamePadDevice();
                         ActiveScreenNumber = 1;                        
                     }
-                    if (input.IsMenuCancel((PlayerIndex?)localPlayerIndex, out playerIndex))
+                    if (input.IsMenuCancel(localPlayerIndex, out playerIndex))
                     {
                         IsExitRequested = true;
                     }
@@ -317,7 +317,7 @@ namespace OstracizedSpace
             }
             else
             {
-                if (input.IsMenuDown((PlayerIndex?)gamePlayerIndex))
+                if (input.IsMenuDown(gamePlayerIndex))
                 {
                     // Moving down past the last item wraps to the first. Moving up from the first
                     // wraps to the last.
@@ -329,7 +329,7 @@ namespace OstracizedSpace
                     Engine.GameSound.SoundName = "select_2";
                     Engine.GameSound.PlaySound();
                 }
-                if (input.IsMenuUp((PlayerIndex?)gamePlayerIndex))
+                if (input.IsMenuUp(gamePlayerIndex))
                 {
                     if ((SelectedItemOnScreen) > 0)
                         SelectedItemOnScreen--;
@@ -618,7 +618,7 @@ namespace OstracizedSpace
         /// </summary>
         public void ProcessPauseMenuInput()
         {
-            if (input.IsMenuDown((PlayerIndex?)gamePlayerIndex))
+            if (input.IsMenuDown(gamePlayerIndex))
             {
                 if ((SelectedItemOnScreen) < PauseScreen.lstMenuItems.Count - 1)
                     SelectedItemOnScreen++;
@@ -626,7 +626,7 @@ namespace OstracizedSpace
                     SelectedItemOnScreen = 0;
 
             }
-            if (input.IsMenuUp((PlayerIndex?)gamePlayerIndex))
+            if (input.IsMenuUp(gamePlayerIndex))
             {
                 if ((SelectedItemOnScreen) > 0)
                     SelectedItemOnScreen--;

@@ -1,5 +1,9 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+using Microsoft.Xna.Framework.GamerServices;
+using SynapseGaming.LightingSystem.Core;
+using SynapseGaming.LightingSystem.Rendering;
 
 namespace OstracizedSpace
 {
@@ -10,11 +14,11 @@ namespace OstracizedSpace
             for (var i = 0; i < SceneEnv.SplBullet1.lstSubBullets.Count; i++)
             {
                 if (SceneEnv.SplBullet1.lstSubBullets[i].bulletBody.body.Visibility ==
-                    SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden) continue;
+                    ObjectVisibility.Hidden) continue;
                 SceneEnv.SplBullet1.lstSubBullets[i].bulletBody.position +=
                     SceneEnv.SplBullet1.lstSubBullets[i].bulletRay.Direction*0.2f;
                 SceneEnv.SplBullet1.lstSubBullets[i].distanceFromStart =
-                    Microsoft.Xna.Framework.Vector3.Distance(
+                    Vector3.Distance(
                         SceneEnv.SplBullet1.lstSubBullets[i].bulletBody.position,
                         SceneEnv.SplBullet1.lstSubBullets[i].startPos);
 
@@ -26,12 +30,12 @@ namespace OstracizedSpace
                     // Civilians are hit within a radius of 20 units of the bullet, a distance
                     // check rather than the bounding-box test used for vehicles.
                     if (
-                        !(Microsoft.Xna.Framework.Vector3.Distance(SceneEnv.lstCivilians[k].civilBody.position,
+                        !(Vector3.Distance(SceneEnv.lstCivilians[k].civilBody.position,
                             SceneEnv.SplBullet1.lstSubBullets[i].bulletBody.position) < 20)) continue;
                     // The sub-bullet hurts this one civilian and is parked at the player
                     // position, so the loop stops here.
                     SceneEnv.SplBullet1.lstSubBullets[i].bulletBody.body.Visibility =
-                        SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden;
+                        ObjectVisibility.Hidden;
                     SceneEnv.SplBullet1.lstSubBullets[i].bulletBody.position = Engine.playerPosition;
                     SceneEnv.SplBullet1.lstSubBullets[i].IsActive = false;
                     SceneEnv.lstCivilians[k].Health -= 30;
@@ -45,7 +49,7 @@ namespace OstracizedSpace
                     // helicopter from hitting again in the same frame.
                     if (
                         SceneEnv.SplBullet1.lstSubBullets[i].bulletBody.body.Visibility ==
-                        SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden)
+                        ObjectVisibility.Hidden)
                         continue;
                     // The helicopter's hit box is rebuilt from its position plus a fixed offset
                     // and size every frame, so it follows the moving helicopter.
@@ -56,7 +60,7 @@ namespace OstracizedSpace
                     SceneEnv.lstHelis[k].Health -= 5;
                     SceneEnv.SplBullet1.lstSubBullets[i].IsActive = false;
                     SceneEnv.SplBullet1.lstSubBullets[i].bulletBody.body.Visibility =
-                        SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden;
+                        ObjectVisibility.Hidden;
                     Engine.GameSound.SoundName = "hit_1";
                     Engine.GameSound.PlaySound();
 
@@ -79,7 +83,7 @@ namespace OstracizedSpace
                     if (!SceneEnv.lstTrucks[k].IsAlive || SceneEnv.lstTrucks[k].IsItBurning) continue;
                     if (
                         SceneEnv.SplBullet1.lstSubBullets[i].bulletBody.body.Visibility ==
-                        SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden)
+                        ObjectVisibility.Hidden)
                         continue;
                     if (
                         !SceneEnv.SplBullet1.lstSubBullets[i].bulletBody.GetTheCurrentBB().Intersects(
@@ -88,7 +92,7 @@ namespace OstracizedSpace
                     SceneEnv.lstTrucks[k].Health -= 10;
                     SceneEnv.SplBullet1.lstSubBullets[i].IsActive = false;
                     SceneEnv.SplBullet1.lstSubBullets[i].bulletBody.body.Visibility =
-                        SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden;
+                        ObjectVisibility.Hidden;
                     Engine.GameSound.SoundName = "hit_1";
                     Engine.GameSound.PlaySound();
 
@@ -105,7 +109,7 @@ namespace OstracizedSpace
                 if(SceneEnv.SplBullet1.lstSubBullets[i].distanceFromStart >= 35)
                 {
                     SceneEnv.SplBullet1.lstSubBullets[i].bulletBody.body.Visibility =
-                        SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden;
+                        ObjectVisibility.Hidden;
                 }
                 // The world matrix is rebuilt after every move or visibility change so the
                 // renderer and the next frame's bounding box use the new position.
@@ -123,15 +127,15 @@ namespace OstracizedSpace
             // longer active, so there is never more than one in flight.
             if (!SceneEnv.IsUmbBullet1Fired || SceneEnv.UmbBullet1.IsActive)
                 return;
-            SceneEnv.UmbBullet1.bulletBody.body.Visibility = SynapseGaming.LightingSystem.Core.ObjectVisibility.Rendered;
+            SceneEnv.UmbBullet1.bulletBody.body.Visibility = ObjectVisibility.Rendered;
             umbCurrentPos = Engine.playerPosition + princessAmmoOffset;
             umbCurrentRot = SceneEnv.directionalObjectRotation;
             umbRotationTempMatrix = MathUtil.Vector3ToMatrix(umbCurrentRot);
             // farPoint is rotated by the aiming object's rotation, so the shot follows the
             // direction shown by the on-screen arrow.
-            umbCalcFarPoint = Microsoft.Xna.Framework.Vector3.Transform(farPoint, umbRotationTempMatrix);
+            umbCalcFarPoint = Vector3.Transform(farPoint, umbRotationTempMatrix);
 
-            SceneEnv.UmbBullet1.bulletDirection = Microsoft.Xna.Framework.Vector3.Normalize(umbCalcFarPoint - umbCurrentPos);
+            SceneEnv.UmbBullet1.bulletDirection = Vector3.Normalize(umbCalcFarPoint - umbCurrentPos);
             SceneEnv.UmbBullet1.bulletBody.position = umbCurrentPos;
             SceneEnv.UmbBullet1.startPos = umbCurrentPos;
             // Scale is set again on every shot, so any scaling of the body during an earlier
@@ -151,11 +155,11 @@ namespace OstracizedSpace
 
         private void MoveUmbBullet1()
         {
-            if (SceneEnv.UmbBullet1.bulletBody.body.Visibility == SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden)
+            if (SceneEnv.UmbBullet1.bulletBody.body.Visibility == ObjectVisibility.Hidden)
                 return;
             SceneEnv.UmbBullet1.bulletBody.position += SceneEnv.UmbBullet1.bulletDirection*1.5f;
             SceneEnv.UmbBullet1.distanceFromStart =
-                Microsoft.Xna.Framework.Vector3.Distance(SceneEnv.UmbBullet1.bulletBody.position,
+                Vector3.Distance(SceneEnv.UmbBullet1.bulletBody.position,
                     SceneEnv.UmbBullet1.startPos);
 
             // When the main umbrella bullet reaches 100 units from its start, it bursts and
@@ -163,7 +167,7 @@ namespace OstracizedSpace
             if (SceneEnv.UmbBullet1.distanceFromStart >= 100)
             {
                 SceneEnv.UmbBullet1.bulletBody.body.Visibility =
-                    SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden;
+                    ObjectVisibility.Hidden;
                 SceneEnv.UmbBullet1.IsActive = false;
                 Engine.GameSound.SoundName = "w_fire8";
                 Engine.GameSound.PlaySound();
@@ -173,7 +177,7 @@ namespace OstracizedSpace
                 {
                     umbSubCurrentPos = SceneEnv.UmbBullet1.bulletBody.position;
                     // This rotation is a random angle up to 6.28 radians, about one full turn.
-                    umbSubCurrentRot = new Microsoft.Xna.Framework.Vector3(0f, 0f,
+                    umbSubCurrentRot = new Vector3(0f, 0f,
                         6.28f*RandomVarClass.GetRandomFloat());
                     umbSubRotationTempMatrix = MathUtil.Vector3ToMatrix(umbSubCurrentRot);
                     // Each sub-bullet gets its own target from ReturnTheBuildingTopWithOffset and
@@ -184,10 +188,10 @@ namespace OstracizedSpace
                     SceneEnv.UmbBullet1.lstSubBullets[i].bulletBody.position = umbSubCurrentPos;
                     SceneEnv.UmbBullet1.lstSubBullets[i].endingPos = umbSubCalFarPoint;
                     SceneEnv.UmbBullet1.lstSubBullets[i].bulletRay.Direction =
-                        Microsoft.Xna.Framework.Vector3.Normalize(umbSubCalFarPoint - umbSubCurrentPos);
+                        Vector3.Normalize(umbSubCalFarPoint - umbSubCurrentPos);
                     SceneEnv.UmbBullet1.lstSubBullets[i].bulletBody.scale = 5;
                     SceneEnv.UmbBullet1.lstSubBullets[i].bulletBody.body.Visibility =
-                        SynapseGaming.LightingSystem.Core.ObjectVisibility.Rendered;
+                        ObjectVisibility.Rendered;
                     SceneEnv.UmbBullet1.lstSubBullets[i].bulletBody.UpdateWorld();
                 }
             }
@@ -201,7 +205,7 @@ namespace OstracizedSpace
             for (var i = 0; i < SceneEnv.UmbBullet1.lstSubBullets.Count; i++)
             {
                 if (SceneEnv.UmbBullet1.lstSubBullets[i].bulletBody.body.Visibility ==
-                    SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden)
+                    ObjectVisibility.Hidden)
                     continue;
                 SceneEnv.UmbBullet1.lstSubBullets[i].bulletBody.position +=
                     SceneEnv.UmbBullet1.lstSubBullets[i].bulletRay.Direction*1.5f;
@@ -211,18 +215,18 @@ namespace OstracizedSpace
                     if (!SceneEnv.lstHelis[k].IsAlive || SceneEnv.lstHelis[k].IsItCollapsing) continue;
                     if (
                         SceneEnv.UmbBullet1.lstSubBullets[i].bulletBody.body.Visibility ==
-                        SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden)
+                        ObjectVisibility.Hidden)
                         continue;
                     // Helicopters are hit by a sphere test with radius 25, and each hit deals 20
                     // damage.
                     if (
-                        !(Microsoft.Xna.Framework.Vector3.Distance(
+                        !(Vector3.Distance(
                             SceneEnv.UmbBullet1.lstSubBullets[i].bulletBody.position,
                             SceneEnv.lstHelis[k].hCop.position) <= 25)) continue;
                     SceneEnv.lstHelis[k].Health -= 20;
                     SceneEnv.UmbBullet1.lstSubBullets[i].IsActive = false;
                     SceneEnv.UmbBullet1.lstSubBullets[i].bulletBody.body.Visibility =
-                        SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden;
+                        ObjectVisibility.Hidden;
                     Engine.GameSound.SoundName = "hit_1";
                     Engine.GameSound.PlaySound();
                     if (SceneEnv.lstHelis[k].Health > 0) continue;
@@ -235,11 +239,11 @@ namespace OstracizedSpace
                 // Only sub-bullets that survived the helicopter pass can land, so a sub-bullet
                 // damages either a helicopter or the ground, never both.
                 if(SceneEnv.UmbBullet1.lstSubBullets[i].bulletBody.body.Visibility !=
-                    SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden)
+                    ObjectVisibility.Hidden)
                 {
                     // Landing is detected within 5 units of the target. Each frame moves the
                     // bullet 1.5 units, so it always passes inside that window.
-                    if(Microsoft.Xna.Framework.Vector3.Distance(SceneEnv.UmbBullet1.lstSubBullets[i].endingPos, SceneEnv.UmbBullet1.lstSubBullets[i].bulletBody.position) <= 5)
+                    if(Vector3.Distance(SceneEnv.UmbBullet1.lstSubBullets[i].endingPos, SceneEnv.UmbBullet1.lstSubBullets[i].bulletBody.position) <= 5)
                     {
                         for (var k = 0; k < SceneEnv.lstCivilians.Count; k++)
                         {
@@ -247,13 +251,13 @@ namespace OstracizedSpace
                             // Splash damage is measured from the target point rather than the
                             // bullet, and it hits every living civilian within 20 units for 50
                             // each.
-                            if(Microsoft.Xna.Framework.Vector3.Distance(SceneEnv.lstCivilians[k].civilBody.position, SceneEnv.UmbBullet1.lstSubBullets[i].endingPos) < 20)
+                            if(Vector3.Distance(SceneEnv.lstCivilians[k].civilBody.position, SceneEnv.UmbBullet1.lstSubBullets[i].endingPos) < 20)
                             {
                                 SceneEnv.lstCivilians[k].Health -= 50;
                             }
                         }
                         SceneEnv.UmbBullet1.lstSubBullets[i].bulletBody.body.Visibility =
-                        SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden;
+                        ObjectVisibility.Hidden;
                     }
                 }
                 SceneEnv.UmbBullet1.lstSubBullets[i].bulletBody.UpdateWorld();
@@ -265,18 +269,18 @@ namespace OstracizedSpace
             // The special attack fires only when it is requested and the first effect body is
             // hidden, so it cannot restart while the effect is still playing.
             if(!SceneEnv.IsVerySplBulletFired) return;
-            if(SceneEnv.VerySplBullet1.body.Visibility != SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden)
+            if(SceneEnv.VerySplBullet1.body.Visibility != ObjectVisibility.Hidden)
                 return;
             SceneEnv.VerySplBullet1.position = SceneEnv.MainPrincess.body.position + princessAmmoOffset;
             SceneEnv.VerySplBullet1.scale = 1.0f;
-            SceneEnv.VerySplBullet1.body.Visibility = SynapseGaming.LightingSystem.Core.ObjectVisibility.Rendered;
+            SceneEnv.VerySplBullet1.body.Visibility = ObjectVisibility.Rendered;
             SceneEnv.VerySplBullet1.UpdateWorld();
             
             
             // The second body is placed and reset here but left hidden.
             SceneEnv.VerySplBullet2.position = SceneEnv.MainPrincess.body.position + splFireprincessOffset;
             SceneEnv.VerySplBullet2.scale = 1.0f;
-            SceneEnv.VerySplBullet2.body.Visibility = SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden;
+            SceneEnv.VerySplBullet2.body.Visibility = ObjectVisibility.Hidden;
             SceneEnv.VerySplBullet2.UpdateWorld();
 
             Engine.GameSound.SoundName = "w_special_fire1";
@@ -292,7 +296,7 @@ namespace OstracizedSpace
 
         private void MoveVerySpecialBullet1()
         {
-            if (SceneEnv.VerySplBullet1.body.Visibility == SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden)
+            if (SceneEnv.VerySplBullet1.body.Visibility == ObjectVisibility.Hidden)
                 return;
             SceneEnv.VerySplBullet1.rotation += verySplRotationIncr1;
             SceneEnv.VerySplBullet2.rotation += verySplRotationIncr2;
@@ -305,8 +309,8 @@ namespace OstracizedSpace
             // at once.
             if(SceneEnv.VerySplBulletEffectCT.CheckTimeCounter(5))
             {
-                SceneEnv.VerySplBullet1.body.Visibility = SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden;
-                SceneEnv.VerySplBullet2.body.Visibility = SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden;
+                SceneEnv.VerySplBullet1.body.Visibility = ObjectVisibility.Hidden;
+                SceneEnv.VerySplBullet2.body.Visibility = ObjectVisibility.Hidden;
                
                 SceneEnv.IsVerySplBulletEffectDone = true;
                 SceneEnv.IsVerySplBulletEvenHappened = false;
@@ -315,14 +319,14 @@ namespace OstracizedSpace
                 {
                     // Only civilians that are currently rendered are affected; hidden ones keep
                     // their health.
-                    if (!(SceneEnv.lstCivilians[k].civilBody.body.Visibility != SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden))
+                    if (!(SceneEnv.lstCivilians[k].civilBody.body.Visibility != ObjectVisibility.Hidden))
                         continue;
                     SceneEnv.lstCivilians[k].Health = 0;
                     
                 }
                 for (var k = 0; k < SceneEnv.lstHelis.Count; k++)
                 {
-                    if (SceneEnv.lstHelis[k].hCop.body.Visibility == SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden || SceneEnv.lstHelis[k].IsItCollapsing)
+                    if (SceneEnv.lstHelis[k].hCop.body.Visibility == ObjectVisibility.Hidden || SceneEnv.lstHelis[k].IsItCollapsing)
                         continue;
 
                     
@@ -334,7 +338,7 @@ namespace OstracizedSpace
                 }
                 for (var k = 0; k < SceneEnv.lstTrucks.Count; k++)
                 {
-                    if (SceneEnv.lstTrucks[k].realTruck.body.Visibility != SynapseGaming.LightingSystem.Core.ObjectVisibility.Hidden)
+                    if (SceneEnv.lstTrucks[k].realTruck.body.Visibility != ObjectVisibility.Hidden)
                         SceneEnv.lstTrucks[k].Health = 0;
                     
                     // A truck that is dead or already burning is left as it is.
@@ -352,11 +356,11 @@ namespace OstracizedSpace
         {
             // Only the Z rotation changes, so the aiming object spins in a single plane around the
             // player.
-            SceneEnv.directionalObjectRotation = new Microsoft.Xna.Framework.Vector3(0f, 0f,
+            SceneEnv.directionalObjectRotation = new Vector3(0f, 0f,
                 rotationValueToChange); //because model is loaded leaning towards z instead of x.
             SceneEnv.DirectionalObject.position = Engine.playerPosition + heightOffset;
             SceneEnv.DirectionalObject.rotation = SceneEnv.directionalObjectRotation;
-            SceneEnv.DirectionalObject.body.Visibility = SynapseGaming.LightingSystem.Core.ObjectVisibility.Rendered;
+            SceneEnv.DirectionalObject.body.Visibility = ObjectVisibility.Rendered;
             SceneEnv.DirectionalObject.UpdateWorld();
         }
 
@@ -372,8 +376,8 @@ namespace OstracizedSpace
             // The explosion system keeps its own translation but is drawn at 0.15 scale with the
             // current camera.
             SceneEnv.mcExplosionParticleSystem.SetWorldViewProjectionMatrices(
-                Microsoft.Xna.Framework.Matrix.CreateScale(0.15f)*
-                Microsoft.Xna.Framework.Matrix.CreateTranslation(SceneEnv.mcExplosionParticleSystem.World.Translation),
+                Matrix.CreateScale(0.15f)*
+                Matrix.CreateTranslation(SceneEnv.mcExplosionParticleSystem.World.Translation),
                 Camera.view, Camera.projection);
             SceneEnv.mcExplosionParticleSystem.Update((float) Engine.globalUpdateTime.ElapsedGameTime.TotalSeconds);
             SceneEnv.FlashParticleSystem.Update((float) Engine.globalUpdateTime.ElapsedGameTime.TotalSeconds);
@@ -397,10 +401,10 @@ namespace OstracizedSpace
         {
             // gamePlayerIndex has to be set already, normally by SelectGamePadDevice, because it
             // picks which profile slot is checked.
-            if (Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers[gamePlayerIndex] == null)
+            if (Gamer.SignedInGamers[gamePlayerIndex] == null)
             {
                 // If not, prompt for sign in.
-                Microsoft.Xna.Framework.GamerServices.Guide.ShowSignIn(1, false);
+                Guide.ShowSignIn(1, false);
             }
         }
 
@@ -411,15 +415,15 @@ namespace OstracizedSpace
             // passes reassigns the device and player index.
             for (int i = 0; i < 4; i++)
             {
-                gamePadState = Microsoft.Xna.Framework.Input.GamePad.GetState((PlayerIndex)i);
+                gamePadState = GamePad.GetState((PlayerIndex)i);
                 // A pad counts only when it shows input this frame and is not a guitar-type
                 // controller, so idle pads and guitar controllers are never picked.
                 if (!(IsControllerActive(gamePadState) &&
-                      Microsoft.Xna.Framework.Input.GamePad.GetCapabilities((PlayerIndex) i).GamePadType !=
-                      Microsoft.Xna.Framework.Input.GamePadType.Guitar
+                      GamePad.GetCapabilities((PlayerIndex) i).GamePadType !=
+                      GamePadType.Guitar
                       &&
-                      Microsoft.Xna.Framework.Input.GamePad.GetCapabilities((PlayerIndex) i).GamePadType !=
-                      Microsoft.Xna.Framework.Input.GamePadType.AlternateGuitar)) continue;
+                      GamePad.GetCapabilities((PlayerIndex) i).GamePadType !=
+                      GamePadType.AlternateGuitar)) continue;
                 switch (i)
                 {
                     case 0:
@@ -449,33 +453,33 @@ namespace OstracizedSpace
             }
         }
 
-        private bool IsControllerActive(Microsoft.Xna.Framework.Input.GamePadState gamePadState)
+        private bool IsControllerActive(GamePadState gamePadState)
         {
             // The connection test is paired only with the A button by operator precedence; every
             // other input term is evaluated on its own, regardless of IsConnected.
-            return gamePadState.IsConnected && gamePadState.Buttons.A == Microsoft.Xna.Framework.Input.ButtonState.Pressed ||
+            return gamePadState.IsConnected && gamePadState.Buttons.A == ButtonState.Pressed ||
                    gamePadState.Buttons.B ==
-                   Microsoft.Xna.Framework.Input.ButtonState.Pressed ||
+                   ButtonState.Pressed ||
                    gamePadState.Buttons.X ==
-                   Microsoft.Xna.Framework.Input.ButtonState.Pressed ||
+                   ButtonState.Pressed ||
                    gamePadState.Buttons.Y ==
-                   Microsoft.Xna.Framework.Input.ButtonState.Pressed ||
+                   ButtonState.Pressed ||
                    gamePadState.Buttons.Start ==
-                   Microsoft.Xna.Framework.Input.ButtonState.Pressed ||
+                   ButtonState.Pressed ||
                    gamePadState.Buttons.Back ==
-                   Microsoft.Xna.Framework.Input.ButtonState.Pressed ||
-                   gamePadState.DPad.Down == Microsoft.Xna.Framework.Input.ButtonState.Pressed ||
-                   gamePadState.DPad.Up == Microsoft.Xna.Framework.Input.ButtonState.Pressed ||
-                   gamePadState.DPad.Left == Microsoft.Xna.Framework.Input.ButtonState.Pressed ||
-                   gamePadState.DPad.Right == Microsoft.Xna.Framework.Input.ButtonState.Pressed ||
-                   gamePadState.ThumbSticks.Left != Microsoft.Xna.Framework.Vector2.Zero ||
-                   gamePadState.ThumbSticks.Right != Microsoft.Xna.Framework.Vector2.Zero ||
+                   ButtonState.Pressed ||
+                   gamePadState.DPad.Down == ButtonState.Pressed ||
+                   gamePadState.DPad.Up == ButtonState.Pressed ||
+                   gamePadState.DPad.Left == ButtonState.Pressed ||
+                   gamePadState.DPad.Right == ButtonState.Pressed ||
+                   gamePadState.ThumbSticks.Left != Vector2.Zero ||
+                   gamePadState.ThumbSticks.Right != Vector2.Zero ||
                    gamePadState.Triggers.Left > 0 ||
                    gamePadState.Triggers.Right > 0 ||
-                   gamePadState.Buttons.RightShoulder == Microsoft.Xna.Framework.Input.ButtonState.Pressed ||
-                   gamePadState.Buttons.LeftShoulder == Microsoft.Xna.Framework.Input.ButtonState.Pressed ||
-                   gamePadState.Buttons.RightStick == Microsoft.Xna.Framework.Input.ButtonState.Pressed ||
-                   gamePadState.Buttons.LeftStick == Microsoft.Xna.Framework.Input.ButtonState.Pressed;
+                   gamePadState.Buttons.RightShoulder == ButtonState.Pressed ||
+                   gamePadState.Buttons.LeftShoulder == ButtonState.Pressed ||
+                   gamePadState.Buttons.RightStick == ButtonState.Pressed ||
+                   gamePadState.Buttons.LeftStick == ButtonState.Pressed;
         }
 
 
@@ -483,11 +487,11 @@ namespace OstracizedSpace
         /// This is called when the game should draw itself.
         /// </summary>
         /// <param name="gameTime">Provides a snapshot of timing values.</param>
-        protected override void Draw(Microsoft.Xna.Framework.GameTime gameTime)
+        protected override void Draw(GameTime gameTime)
         {
             // Until the SunBurn splash screen finishes, only the base draw runs, so no game scene
             // or sprite batch work happens.
-            if (SynapseGaming.LightingSystem.Rendering.SplashScreenGameComponent.DisplayComplete == false)
+            if (SplashScreenGameComponent.DisplayComplete == false)
             {
                 base.Draw(gameTime);
             }
@@ -503,7 +507,7 @@ namespace OstracizedSpace
                 {
                     // One Begin/End pair covers every 2D screen; the draw helpers called inside
                     // must not call Begin themselves.
-                    globalSpriteBatch.Begin(Microsoft.Xna.Framework.Graphics.SpriteSortMode.Deferred,
+                    globalSpriteBatch.Begin(SpriteSortMode.Deferred,
                         BlendState.AlphaBlend);
                     if (gameState == GamePlayState.Menu)
                     {
@@ -560,7 +564,7 @@ namespace OstracizedSpace
                         {
                             // Avatar bones are converted to world space only once the renderer is
                             // ready, and DrawProp reads the result.
-                            if (avatarRenderer.State == Microsoft.Xna.Framework.GamerServices.AvatarRendererState.Ready)
+                            if (avatarRenderer.State == AvatarRendererState.Ready)
                                 BonesToWorldSpace(avatarRenderer, currentBoneTransforms, bonesWorldSpace);
                         }
                         //End the rendering and draw.
@@ -644,28 +648,28 @@ namespace OstracizedSpace
             }
         }
 
-        private Microsoft.Xna.Framework.Graphics.Texture2D DrawRectangle(Microsoft.Xna.Framework.Color color)
+        private Texture2D DrawRectangle(Color color)
         {
             // A 1x1 texture with mipmaps is made in a single color, for drawing solid rectangles
             // by stretching it. Each call makes a new texture.
-            Microsoft.Xna.Framework.Graphics.Texture2D texture = new Microsoft.Xna.Framework.Graphics.Texture2D(graphics.GraphicsDevice, 1, 1, true,
-                Microsoft.Xna.Framework.Graphics.SurfaceFormat.Color);
+            Texture2D texture = new Texture2D(graphics.GraphicsDevice, 1, 1, true,
+                SurfaceFormat.Color);
             texture.SetData(new[]
-            {new Microsoft.Xna.Framework.Color((int) color.R, (int) color.G, (int) color.B, (int) color.A)});
+            {new Color((int) color.R, (int) color.G, (int) color.B, (int) color.A)});
             return texture;
         }
 
-        public void DrawProp(Microsoft.Xna.Framework.Graphics.Model propModel, int boneNumber, Microsoft.Xna.Framework.Vector3 posOffset, Microsoft.Xna.Framework.Vector3 rotation)
+        public void DrawProp(Model propModel, int boneNumber, Vector3 posOffset, Vector3 rotation)
         {
             // Rotation is applied in Y, X, Z order, then scale 0.8, then the offset, all relative
             // to the chosen bone.
-            Microsoft.Xna.Framework.Matrix xFormsTrans = Microsoft.Xna.Framework.Matrix.CreateRotationY(rotation.Y)*Microsoft.Xna.Framework.Matrix.CreateRotationX(rotation.X)*
-                                         Microsoft.Xna.Framework.Matrix.CreateRotationZ(rotation.Z)*Microsoft.Xna.Framework.Matrix.CreateScale(0.8f)*
-                                         Microsoft.Xna.Framework.Matrix.CreateTranslation(posOffset);
+            Matrix xFormsTrans = Matrix.CreateRotationY(rotation.Y)*Matrix.CreateRotationX(rotation.X)*
+                                         Matrix.CreateRotationZ(rotation.Z)*Matrix.CreateScale(0.8f)*
+                                         Matrix.CreateTranslation(posOffset);
             prevPropPosition = currentPropPosition;
-            foreach (Microsoft.Xna.Framework.Graphics.ModelMesh mesh in propModel.Meshes)
+            foreach (ModelMesh mesh in propModel.Meshes)
             {
-                foreach (Microsoft.Xna.Framework.Graphics.BasicEffect effect in mesh.Effects)
+                foreach (BasicEffect effect in mesh.Effects)
                 {
                     // bonesWorldSpace must already hold the current frame's bones, and boneNumber
                     // must be a valid index into it.
