@@ -225,7 +225,7 @@ namespace OstracizedSpace
             }
         }
 
-        public void ResetAllAlienParameters()
+        public void ResetAllCivilianParameters()
         {
         }
 

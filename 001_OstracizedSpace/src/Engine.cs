@@ -29,8 +29,8 @@ namespace OstracizedSpace
         public static Vector3 playerPosition = new Vector3();
 
         //Third Person camera offsets
-        public static Vector3 thirdPartyReference = new Vector3(0, 40, -110);
-        public static Vector3 thirdPartyReference1 = new Vector3(0, 60, -50);
+        public static Vector3 thirdPersonReference = new Vector3(0, 40, -110);
+        public static Vector3 thirdPersonReference1 = new Vector3(0, 60, -50);
 
         public static Vector3 avatarHeadOffset = new Vector3(0f, 2.5f, 0f);
 

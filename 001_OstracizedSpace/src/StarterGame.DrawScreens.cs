@@ -466,8 +466,7 @@ namespace OstracizedSpace
         /// </summary>
         private Rectangle GiveARectangleCoursePoints(Rectangle inputRec, int Incr)
         {
-            Rectangle rectToBeReturned = new Rectangle(inputRec.X + Incr, inputRec.Y + Incr, inputRec.Width + Incr, inputRec.Height + Incr);
-            return rectToBeReturned;
+            return new Rectangle(inputRec.X + Incr, inputRec.Y + Incr, inputRec.Width + Incr, inputRec.Height + Incr);
         }
 
         private void DrawFrameRateCounter()
@@ -638,12 +637,12 @@ namespace OstracizedSpace
             {
                 if (!IsThirdPartyRef1Set)
                 {
-                    Engine.thirdPartyReference = thirdPartyRef1;
+                    Engine.thirdPersonReference = thirdPersonRef1;
                     IsThirdPartyRef1Set = true;
                 }
                 else
                 {
-                    Engine.thirdPartyReference = thirdPartyRef2;
+                    Engine.thirdPersonReference = thirdPersonRef2;
                     IsThirdPartyRef1Set = false;
                 }
 
@@ -665,7 +664,7 @@ namespace OstracizedSpace
             {
                 rotationMatrix = MathUtil.Vector3ToMatrix(Engine.playerRotation - rotationOffset);
 
-                transformedReference = Vector3.Transform(Engine.thirdPartyReference, rotationMatrix);
+                transformedReference = Vector3.Transform(Engine.thirdPersonReference, rotationMatrix);
 
                 Camera.viewPosition = transformedReference + cameraPlayerPosition;
                 Camera.viewLookAt = cameraPlayerPosition + headOffset;

@@ -55,7 +55,7 @@ namespace OstracizedSpace
                 SceneEnv.lstCivilians[i].Health = fullHealth;
                 SceneEnv.lstCivilians[i].HasTookBirth = false;
                 SceneEnv.lstCivilians[i].HasDied = false;
-                SceneEnv.lstCivilians[i].ResetAllAlienParameters();
+                SceneEnv.lstCivilians[i].ResetAllCivilianParameters();
                 SceneEnv.lstCivilians[i].civilBody.body.Visibility = ObjectVisibility.None;
             }
 
@@ -120,7 +120,7 @@ namespace OstracizedSpace
                 SceneEnv.lstCivilians[i].Health = fullHealth;
                 SceneEnv.lstCivilians[i].HasTookBirth = false;
                 SceneEnv.lstCivilians[i].HasDied = false;
-                SceneEnv.lstCivilians[i].ResetAllAlienParameters();
+                SceneEnv.lstCivilians[i].ResetAllCivilianParameters();
                 SceneEnv.lstCivilians[i].civilBody.body.Visibility = ObjectVisibility.None;
             }
 

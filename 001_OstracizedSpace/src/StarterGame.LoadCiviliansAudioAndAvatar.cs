@@ -525,7 +525,7 @@ namespace OstracizedSpace
                     sceneInterface.AvatarManager.Submit(avatarObject);
                     IsAvatarSubmittedToScenemgr = true;
 
-                    IsInThisLoop2 = true;
+                    IsAvatarAdded = true;
                 }
             }
         }

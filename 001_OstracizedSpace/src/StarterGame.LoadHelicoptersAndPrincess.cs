@@ -178,9 +178,9 @@ namespace OstracizedSpace
         /// </summary>
         private void LoadMainPrincess()
         {
-            SkinnedModel m = Content.Load<SkinnedModel>("Models/MainPrincess/P1/anunaki_animations_v001");    
+            SkinnedModel princessModel = Content.Load<SkinnedModel>("Models/MainPrincess/P1/anunaki_animations_v001");    
             SceneEnv.MainPrincess = new Princess();
-            SceneEnv.MainPrincess.body = new AnimationGO(m);
+            SceneEnv.MainPrincess.body = new AnimationGO(princessModel);
             SceneEnv.MainPrincess.body.position = new Vector3(0.0f, 0.0f, 0.0f);
             sceneInterface.ObjectManager.Submit(SceneEnv.MainPrincess.body.AnimationSceneObject);
             // The world matrix is built after Submit from the body's current rotation, scale and
@@ -196,8 +196,8 @@ namespace OstracizedSpace
             // She starts in no action state, so no move is running on the first frame.
             SceneEnv.MainPrincess.state = PrincessState.None;
 
-            Model PspecialThrow = Content.Load<Model>("Models/MainPrincess/NewSplEffect/effect model1");
-            SceneEnv.MainPrincess.SplThrowEffect = new SunburnObject(PspecialThrow);
+            Model splThrowModel = Content.Load<Model>("Models/MainPrincess/NewSplEffect/effect model1");
+            SceneEnv.MainPrincess.SplThrowEffect = new SunburnObject(splThrowModel);
             SceneEnv.MainPrincess.SplThrowEffect.body.UpdateType = UpdateType.Dynamic;
             // The throw effect starts hidden and is only shown when the special throw is used.
             SceneEnv.MainPrincess.SplThrowEffect.body.Visibility = ObjectVisibility.None;

@@ -57,8 +57,6 @@ namespace OstracizedSpace
               MainMenuSystem.MenuScreenList[1].lstMenuItems[2].ItemTextureSel = Content.Load<Texture2D>("Textures/Menu/Buttons/MenuButtons/Sel/how to play_R");
               MainMenuSystem.MenuScreenList[1].lstMenuItems[2].position = new Vector2(510, 320);
               MainMenuSystem.MenuScreenList[1].lstMenuItems[2].IsLocked = false;
-              // The label string stays as it is. Renaming it would change any code that looks the
-              // button up by this text.
               MainMenuSystem.MenuScreenList[1].AddMenuItem("Creidts", 5, 0);
               MainMenuSystem.MenuScreenList[1].lstMenuItems[3].ItemTexure = Content.Load<Texture2D>("Textures/Menu/Buttons/MenuButtons/credits_G");
               MainMenuSystem.MenuScreenList[1].lstMenuItems[3].ItemTextureSel = Content.Load<Texture2D>("Textures/Menu/Buttons/MenuButtons/Sel/credits_R");

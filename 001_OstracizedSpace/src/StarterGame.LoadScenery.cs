@@ -93,8 +93,8 @@ namespace OstracizedSpace
                   Matrix.CreateScale(1f);
             sceneInterface.ObjectManager.Submit(SceneEnv.CityGround1.body);
 
-            Model _roadModel = Content.Load<Model>("Models/Ground/ground_model_400");
-            SceneEnv.RealCityGround = new SunburnObject(_roadModel);
+            Model groundModel = Content.Load<Model>("Models/Ground/ground_model_400");
+            SceneEnv.RealCityGround = new SunburnObject(groundModel);
             SceneEnv.RealCityGround.body.UpdateType = UpdateType.Automatic;
             SceneEnv.RealCityGround.body.Visibility = ObjectVisibility.RenderedAndCastShadows;
             SceneEnv.RealCityGround.body.World = Matrix.CreateScale(1f) *

@@ -125,7 +125,7 @@ namespace OstracizedSpace
                         SceneEnv.lstCivilians[j].Health = fullHealth;
                         SceneEnv.lstCivilians[j].HasTookBirth = false;
                         SceneEnv.lstCivilians[j].HasDied = false;
-                        SceneEnv.lstCivilians[j].ResetAllAlienParameters();
+                        SceneEnv.lstCivilians[j].ResetAllCivilianParameters();
                         SceneEnv.lstCivilians[j].civilBody.body.Visibility = ObjectVisibility.None;
                     }
           
@@ -147,7 +147,7 @@ namespace OstracizedSpace
                         SceneEnv.lstCivilians[j].Health = fullHealth;
                         SceneEnv.lstCivilians[j].HasTookBirth = false;
                         SceneEnv.lstCivilians[j].HasDied = false;
-                        SceneEnv.lstCivilians[j].ResetAllAlienParameters();
+                        SceneEnv.lstCivilians[j].ResetAllCivilianParameters();
                         SceneEnv.lstCivilians[j].civilBody.body.Visibility = ObjectVisibility.None;
                     }
                     for (int j = 0; j < SceneEnv.lstHelis.Count; j++)

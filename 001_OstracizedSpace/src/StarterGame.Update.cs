@@ -85,11 +85,11 @@ namespace OstracizedSpace
             Engine.globalUpdateTime = gameTime;
             #endregion
 
-            // The renderer's disposed state is copied every frame. executeThree follows it for as
-            // long as the renderer exists.
+            // The renderer's disposed state is copied every frame. IsAvatarRendererDisposed
+            // follows it for as long as the renderer exists.
             if (avatarRenderer != null)
             {
-                executeThree = avatarRenderer.IsDisposed;
+                IsAvatarRendererDisposed = avatarRenderer.IsDisposed;
             }
 
             // The sprite batch and full-screen rectangle are made on the first Update, after the
@@ -152,7 +152,7 @@ namespace OstracizedSpace
             base.Update(gameTime);
         }
 
-        private void UpdatePerGameSubStates(GameTime localGTime)
+        private void UpdatePerGameSubStates(GameTime gameTime)
         {
             switch (gameSubState)
             {
@@ -262,7 +262,7 @@ namespace OstracizedSpace
                             //UpdateSceneInterface
                             //*********************
                             #region Update Sunburn
-                            sceneInterface.Update(localGTime);
+                            sceneInterface.Update(gameTime);
                             // The scene interface is updated first, then the directional object.
                             UpdateTheDirectionalObject();
                             #endregion
@@ -690,7 +690,7 @@ namespace OstracizedSpace
                 // Clearing HasTookBirth and HasDied lets each civilian be spawned again.
                 SceneEnv.lstCivilians[index].HasTookBirth = false;
                 SceneEnv.lstCivilians[index].HasDied = false;
-                SceneEnv.lstCivilians[index].ResetAllAlienParameters();
+                SceneEnv.lstCivilians[index].ResetAllCivilianParameters();
                 SceneEnv.lstCivilians[index].civilBody.body.Visibility = ObjectVisibility.None;
             }
             //Kill Enemey Helis

@@ -309,11 +309,11 @@ namespace OstracizedSpace
         #endregion
         #region Mouse Inputs
         bool IsAvatarDescriptionValid = false;
-        bool IsInThisLoop2 = false;
+        bool IsAvatarAdded = false;
         bool firstMouseSample = true;
         bool executeOne = false;
         bool executeTwo = false;
-        bool executeThree = false;
+        bool IsAvatarRendererDisposed = false;
         int randomDieSoundNumber = 0;
         #endregion
 
@@ -414,8 +414,8 @@ namespace OstracizedSpace
         /// in Z (104 and 106).
         /// </summary>
         Vector3 storedThirdPartyRef = new Vector3(0, 40f, -105f);
-        Vector3 thirdPartyRef1 = new Vector3(0, 40f, -104f);
-        Vector3 thirdPartyRef2 = new Vector3(0, 40f, -106f);
+        Vector3 thirdPersonRef1 = new Vector3(0, 40f, -104f);
+        Vector3 thirdPersonRef2 = new Vector3(0, 40f, -106f);
 
         Vector3 cameraPlayerPosition = new Vector3(0f, 0f, 0f);
 

@@ -29,7 +29,7 @@ namespace Zombominous
         public static GamepadDevice gamePadDevice;
         
         //The location offset of the third party camera.
-        public static Vector3 thirdPartyReference = new Vector3(0, 6, -10);
+        public static Vector3 thirdPersonReference = new Vector3(0, 6, -10);
 
         //The head location of the Avatar
         public static Vector3 avatarHeadOffset = new Vector3(0f, 2.5f, 0f);

@@ -233,9 +233,9 @@ namespace Zombominous
             /// 4 coordinates form a rectangle and at each increment the rectangles shrink.
             if (SceneEnv.IsLvlStartCvlTexEffectDisplayed)
             {
-                // The effect has two phases, switched by effectNotStarted. The first phase offsets
+                // The effect has two phases, switched by effectShrinking. The first phase offsets
                 // civilianFirstVec outward, and the second offsets civilianLastVec inward.
-                if (!effectNotStarted)
+                if (!effectShrinking)
                 {
                     // The counter steps 2, 4, ..., 12 and passes 10 on the sixth frame, so each
                     // phase lasts six frames with offsets from 2 to 12.
@@ -244,7 +244,7 @@ namespace Zombominous
                     if (effectCounter1 > 10)
                     {
                         effectCounter1 = 0;
-                        effectNotStarted = true;
+                        effectShrinking = true;
                     }
                 }
 
@@ -259,7 +259,7 @@ namespace Zombominous
                         // Clearing the display flag ends the effect, and resetting both the
                         // counter and the phase flag lets the next level start from phase one.
                         effectCounter1 = 0;
-                        effectNotStarted = false;
+                        effectShrinking = false;
                         SceneEnv.IsLvlStartCvlTexEffectDisplayed = false;
 
                         /// Reset and play sound.
@@ -321,8 +321,7 @@ namespace Zombominous
             // Incr is added to the position and to the size alike, so the rectangle moves and
             // grows together. For example, (100, 50, 200, 40) with Incr 4 becomes (104, 54, 204,
             // 44), and with -4 it becomes (96, 46, 196, 36).
-            Rectangle outputRec = new Rectangle(inputRec.X + Incr, inputRec.Y + Incr, inputRec.Width + Incr, inputRec.Height + Incr);
-            return outputRec;
+            return new Rectangle(inputRec.X + Incr, inputRec.Y + Incr, inputRec.Width + Incr, inputRec.Height + Incr);
         }
         
         /// <summary>
@@ -684,7 +683,7 @@ namespace Zombominous
                 // In third person, the reference offset is rotated by the player's rotation and
                 // added to the player's position, and the camera looks back at the player.
                 rotationMatrix = MathUtil.Vector3ToMatrix(Engine.playerRotation - rotationOffset);
-                transformedReference = Vector3.Transform(Engine.thirdPartyReference, rotationMatrix);
+                transformedReference = Vector3.Transform(Engine.thirdPersonReference, rotationMatrix);
                 Camera.viewPosition = transformedReference + Engine.playerPosition;
                 // Create the new viewing matrix.
                 return Matrix.CreateLookAt(Camera.viewPosition, Engine.playerPosition, Vector3.Up);
