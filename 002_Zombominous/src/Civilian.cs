@@ -194,7 +194,7 @@ namespace Zombominous
                 state = CivilianState.Idle;
             }
         }
-        public void ResetAllAlienParameters()
+        public void ResetAllCivilianParameters()
         {
             
         }

@@ -400,7 +400,7 @@ namespace Zombominous
         public static bool IsBlastedCivilianAlso;
         public static Vector3 blastLocationCenter;
 
-        public static Vector3 OffsetInVec3 = new Vector3(0, 6, 0);//it is for the zombietrap offset only
+        public static Vector3 civilianHurtMarkerOffset = new Vector3(0, 6, 0);//it is for the zombietrap offset only
 
         public static CheckTime CivilianBlastTexCT = new CheckTime();
 
@@ -1169,7 +1169,7 @@ namespace Zombominous
 
         public static void PositionGradLightsPerLevel()
         {
-            PositionGradLights(SceneEnv.ZombieCheckBuildingNumberForLevel[currentLevel],0,SceneEnv.ZombieCheckFloorNumberForLevel[currentLevel]);
+            PositionGradLights(ZombieCheckBuildingNumberForLevel[currentLevel],0,ZombieCheckFloorNumberForLevel[currentLevel]);
         }
 
         public static void PositionWhichCivilianWhichLevel(int CNumber,int BNumbers, int FNumbers)
@@ -1336,21 +1336,21 @@ namespace Zombominous
         /// Maps a ladder index to its building, two ladders per building: 0-1 give 1, 2-3 give 2,
         /// 4-5 give 3, 6-7 give 4. Anything else gives 0, meaning no building.
         /// </summary>
-        public static int GetTheBuildingNumber(int Numero)
+        public static int GetTheBuildingNumber(int ladderIndex)
         {
-            if (Numero >= 0 && Numero < 2)
+            if (ladderIndex >= 0 && ladderIndex < 2)
             {
                 return 1;
             }
-            else if (Numero >= 2 && Numero < 4)
+            else if (ladderIndex >= 2 && ladderIndex < 4)
             {
                 return 2;
             }
-            else if (Numero >= 4 && Numero < 6)
+            else if (ladderIndex >= 4 && ladderIndex < 6)
             {
                 return 3;
             }
-            else if (Numero >= 6 && Numero <= 7)
+            else if (ladderIndex >= 6 && ladderIndex <= 7)
             {
                 return 4;
             }
@@ -1373,7 +1373,7 @@ namespace Zombominous
             // gives 20*11 - 20 = 200.
             if (ZombieCheckFloorNumberForLevel[currentLevel] >= 10)
             {
-                basicCentralVector -= new Vector3(0f, 20f, 0f);
+                basicCentralVector -= floorOffset;
             }
 
             firstVec = basicCentralVector + new Vector3(-50, 0, -50);

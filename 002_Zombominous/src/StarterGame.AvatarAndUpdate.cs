@@ -50,7 +50,7 @@ namespace Zombominous
             //1. Load Ambiet Light for Normal Visibility
             //Add static lights to overall Scene
             //Central Spot Lights
-            SceneEnv.ambientLight1 = new SynapseGaming.LightingSystem.Lights.AmbientLight();
+            SceneEnv.ambientLight1 = new AmbientLight();
             SceneEnv.ambientLight1.DiffuseColor = Color.WhiteSmoke.ToVector3();
             // The ambient light is submitted at zero intensity.
             SceneEnv.ambientLight1.Intensity = 0;
@@ -60,18 +60,18 @@ namespace Zombominous
             //2. Load Central Lights
             for (int i = 0; i < 6; i++)
             {
-                // Each pass makes a new SpotLight. examSpotLight only holds the latest one, and
+                // Each pass makes a new SpotLight. centralLight only holds the latest one, and
                 // the list keeps all six. They start at the origin with zero intensity.
-                examSpotLight = new SpotLight();
-                examSpotLight.Position = Vector3.Zero;
-                examSpotLight.Direction = Vector3.Zero;
-                examSpotLight.DiffuseColor = Color.WhiteSmoke.ToVector3();
-                examSpotLight.Intensity = 0;
-                examSpotLight.Angle = 180;
-                examSpotLight.Radius = 300;
-                examSpotLight.Name = "StreetLighti";
-                sceneInterface.LightManager.Submit(examSpotLight);
-                SceneEnv.lstCentralLights.Add(examSpotLight);
+                centralLight = new SpotLight();
+                centralLight.Position = Vector3.Zero;
+                centralLight.Direction = Vector3.Zero;
+                centralLight.DiffuseColor = Color.WhiteSmoke.ToVector3();
+                centralLight.Intensity = 0;
+                centralLight.Angle = 180;
+                centralLight.Radius = 300;
+                centralLight.Name = "StreetLighti";
+                sceneInterface.LightManager.Submit(centralLight);
+                SceneEnv.lstCentralLights.Add(centralLight);
             }
 
             //3. Load Grand Light
@@ -178,7 +178,7 @@ namespace Zombominous
                 sceneInterface.AvatarManager.Submit(avatarObject);
                 IsAvatarSubmittedToScenemgr = true;
 
-                IsInThisLoop2 = true;
+                IsAvatarAdded = true;
             }
         }
 
@@ -224,7 +224,7 @@ namespace Zombominous
         {
             // Load the animations
             animations = new IAvatarAnimation[14];
-            AvatarCustomAnimation.CustomAvatarAnimationData animationData;
+            CustomAvatarAnimationData animationData;
 
             // Slot order here must follow AnimationType's integer values, because UpdateAvatar and
             // UpdateAvatarAnimationsPerType index this array by (int)currentType.
@@ -549,7 +549,7 @@ namespace Zombominous
 
             if (avatarRenderer != null)
             {
-                executeThree = avatarRenderer.IsDisposed;
+                IsAvatarRendererDisposed = avatarRenderer.IsDisposed;
             }
             
             #region Initial Global Work
@@ -660,7 +660,7 @@ namespace Zombominous
             base.Update(gameTime);
         }
         
-        private void UpdatePerGameSubStates(GameTime localGTime)
+        private void UpdatePerGameSubStates(GameTime gameTime)
         {
             switch (gameSubState)
             {
@@ -722,7 +722,7 @@ namespace Zombominous
                         // environment.VisibleDistance as the far plane.
                         Camera.projection = Matrix.CreatePerspectiveFieldOfView(MathHelper.ToRadians(70.0f), GraphicsDevice.Viewport.AspectRatio, 0.1f, environment.VisibleDistance);
                         
-                        sceneInterface.Update(localGTime);
+                        sceneInterface.Update(gameTime);
 
                         Fire();
                         MoveBullet();
@@ -732,7 +732,7 @@ namespace Zombominous
                         // The animation type is chosen before UpdateAvatar advances and places
                         // that animation for this frame.
                         UpdateAvatarAnimationsPerType();
-                        UpdateAvatar(localGTime);
+                        UpdateAvatar(gameTime);
                         UpdateTheVibration();
 
                         // Hero movement is skipped while on a ladder.

@@ -140,12 +140,12 @@ namespace Zombominous
                                 // volume, 2 is calibration, and 3 is invert.
                                 case 0:
                                     //draw text music volume
-                                    this.globalSpriteBatch.DrawString(menuFont, (Math.Round((double)(MediaPlayer.Volume * 10)) * 10).ToString(), SubMenuItemVecOffset1, Color.White);
+                                    this.globalSpriteBatch.DrawString(menuFont, (Math.Round(MediaPlayer.Volume * 10) * 10).ToString(), SubMenuItemVecOffset1, Color.White);
                                     break;
 
                                 case 1:
                                     //draw text sound volume
-                                    this.globalSpriteBatch.DrawString(menuFont, (Math.Round((double)(Engine.GameSound.Volume * 10)) * 10).ToString(), SubMenuItemVecOffset2, Color.White);
+                                    this.globalSpriteBatch.DrawString(menuFont, (Math.Round(Engine.GameSound.Volume * 10) * 10).ToString(), SubMenuItemVecOffset2, Color.White);
                                     break;
 
                                 case 2:
@@ -669,10 +669,10 @@ namespace Zombominous
             if(SceneEnv.IsBlastedCivilianAlso)
             {
                 // CivilianHurtNumber must index lstCivilians. The marker is drawn at the
-                // civilian's body position plus OffsetInVec3, projected to the screen with the
-                // icon's top-left there.
+                // civilian's body position plus civilianHurtMarkerOffset, projected to the screen
+                // with the icon's top-left there.
                 globalSpriteBatch.Draw(SceneEnv.NoHurtTex, Convert3DTo2D(SceneEnv.lstCivilians[SceneEnv.CivilianHurtNumber].body.
-                    position + SceneEnv.OffsetInVec3), Color.White);
+                    position + SceneEnv.civilianHurtMarkerOffset), Color.White);
             }
         }
     }

@@ -81,26 +81,26 @@ namespace Zombominous
 
                         // At a full stick push of 1.0 the hero moves 0.25 units per frame along
                         // that axis.
-                        tempX = Engine.gamePadDevice.LeftStickPosition.X * delta;
-                        tempZ = Engine.gamePadDevice.LeftStickPosition.Y * delta;
+                        stepX = Engine.gamePadDevice.LeftStickPosition.X * delta;
+                        stepZ = Engine.gamePadDevice.LeftStickPosition.Y * delta;
 
                         // Stick Y is negated because pushing up gives positive Y while forward in
                         // this world is negative Z.
-                        tempPosition = new Vector3((tempX), 0, (tempZ * -1));
+                        moveStep = new Vector3((stepX), 0, (stepZ * -1));
 
                         // Turns the stick offset into world space by the hero's yaw, so pushing up
                         // always moves toward where the hero faces.
-                        tempPosition = Vector3.Transform(tempPosition, Matrix.CreateRotationY(Engine.playerRotation.Y));
+                        moveStep = Vector3.Transform(moveStep, Matrix.CreateRotationY(Engine.playerRotation.Y));
 
                         // Once the level script scene is done, movement goes through collision;
                         // before that the position is moved with no checks.
                         if (SceneEnv.LevelScriptSceneDone == true)
                         {
-                            CheckCollisionForHero(tempPosition);
+                            CheckCollisionForHero(moveStep);
                         }
                         else
                         {
-                            Engine.playerPosition = Engine.playerPosition + tempPosition;
+                            Engine.playerPosition = Engine.playerPosition + moveStep;
                         }
                     }
                 }
@@ -114,15 +114,15 @@ namespace Zombominous
                     // full right gives 2 units per frame, and opposite pushes can cancel to zero.
                     delta = (1.0f * Engine.gamePadDevice.LeftStickPosition.X) + (1.0f * (Engine.gamePadDevice.LeftStickPosition.Y));
 
-                    tempPosition = new Vector3(0, delta, 0);
+                    moveStep = new Vector3(0, delta, 0);
 
                     {
                         // A step is dropped whole if it would end above a height of 225, so the
                         // hero stops just under that cap rather than on it. Downward steps have no
                         // floor here.
-                        if ((Engine.playerPosition + tempPosition).Y <= 225)
+                        if ((Engine.playerPosition + moveStep).Y <= 225)
                         {
-                            Engine.playerPosition = Engine.playerPosition + tempPosition;
+                            Engine.playerPosition = Engine.playerPosition + moveStep;
                         }
                     }
                 }
@@ -365,11 +365,11 @@ namespace Zombominous
                     {
                         // The jump goes 200 units forward from floor 10 upward and 180 below that.
                         // Forward is -sin and -cos of yaw; at yaw 0 this is (0, 0, -200).
-                        SceneEnv.jumpingDest = Engine.playerPosition + new Vector3(-200 * (float)Math.Sin((double)Engine.storedPlayerRotation.Y), 0, -200 * (float)Math.Cos((double)Engine.storedPlayerRotation.Y));
+                        SceneEnv.jumpingDest = Engine.playerPosition + new Vector3(-200 * (float)Math.Sin(Engine.storedPlayerRotation.Y), 0, -200 * (float)Math.Cos(Engine.storedPlayerRotation.Y));
                     }
                     else
                     {
-                        SceneEnv.jumpingDest = Engine.playerPosition + new Vector3(-180 * (float)Math.Sin((double)Engine.storedPlayerRotation.Y), 0, -180 * (float)Math.Cos((double)Engine.storedPlayerRotation.Y));
+                        SceneEnv.jumpingDest = Engine.playerPosition + new Vector3(-180 * (float)Math.Sin(Engine.storedPlayerRotation.Y), 0, -180 * (float)Math.Cos(Engine.storedPlayerRotation.Y));
                     }
 
                     // If the landing point is not over a building, its height drops to ground

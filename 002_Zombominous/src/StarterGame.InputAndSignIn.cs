@@ -564,30 +564,30 @@ namespace Zombominous
         }
 
       //IMPORTANT--for moving the hero only when the new position collides with nothing
-        public void CheckCollisionForHero(Vector3 tempPos)
+        public void CheckCollisionForHero(Vector3 step)
         {
             // A BuildingNumber of 0 or less means the hero is outside. There the move must pass
             // all three outside tests. Inside a building, the floor check and the pillars decide.
             if (SceneEnv.BuildingNumber <= 0)
             {
-                if (SceneEnv.CheckCollwidOuterBoundaryBB(Engine.playerPosition + tempPos) &&
-                SceneEnv.CheckCollisionWithPillars(Engine.playerPosition + tempPos) &&
-                SceneEnv.CheckCollisionWithBuildingBaseBlocks(Engine.playerPosition + tempPos))
+                if (SceneEnv.CheckCollwidOuterBoundaryBB(Engine.playerPosition + step) &&
+                SceneEnv.CheckCollisionWithPillars(Engine.playerPosition + step) &&
+                SceneEnv.CheckCollisionWithBuildingBaseBlocks(Engine.playerPosition + step))
                 {
-                    // The position before the move is kept in calcTempPosition. It is written only
+                    // The position before the move is kept in positionBeforeMove. It is written only
                     // when the move is accepted.
-                    calcTempPosition = Engine.playerPosition;
-                    Engine.playerPosition += tempPos;
+                    positionBeforeMove = Engine.playerPosition;
+                    Engine.playerPosition += step;
                 }
             }
             else
             {
-                if (SceneEnv.CheckCollAccordingToBuildingAndFloor(Engine.playerPosition + tempPos))
+                if (SceneEnv.CheckCollAccordingToBuildingAndFloor(Engine.playerPosition + step))
                 {
-                    if (SceneEnv.CheckCollisionWithPillars(Engine.playerPosition + tempPos))
+                    if (SceneEnv.CheckCollisionWithPillars(Engine.playerPosition + step))
                     {
-                        calcTempPosition = Engine.playerPosition;
-                        Engine.playerPosition += tempPos;
+                        positionBeforeMove = Engine.playerPosition;
+                        Engine.playerPosition += step;
                     }
                 }
                 else
@@ -601,7 +601,7 @@ namespace Zombominous
 
         private Matrix GetViewMatrix()
         {
-            Matrix temptRotation = Matrix.CreateFromYawPitchRoll(Camera.viewRotation.Y, Camera.viewRotation.X,
+            Matrix cameraRotation = Matrix.CreateFromYawPitchRoll(Camera.viewRotation.Y, Camera.viewRotation.X,
                 Camera.viewRotation.Z);
 
             if (Engine.fpsCamOn)
@@ -609,7 +609,7 @@ namespace Zombominous
                 // In first person the camera looks at a point 10 units along Backward, rotated by
                 // the camera's yaw, pitch and roll, measured from the hero. Otherwise it looks at
                 // the hero.
-                this.target = Engine.playerPosition + Vector3.Transform(10 * Vector3.Backward, temptRotation);
+                this.target = Engine.playerPosition + Vector3.Transform(10 * Vector3.Backward, cameraRotation);
             }
             else
             {

@@ -24,7 +24,7 @@ namespace Zombominous
 
             // The count of five must match the five cases below. An extra index would add an item
             // with no texture, prices or position set.
-            for (int i = 0; i < 5; i++)
+            for (int i = 0; i < SceneEnv.NoShoppingScreensPresent; i++)
             {
                 // shoppingItem is a field that is reassigned on every pass. The list keeps each
                 // new instance, and afterwards the field refers only to the Shield item.
@@ -109,21 +109,21 @@ namespace Zombominous
             SceneEnv.FirstBuilding = new SunburnObject(firstBuilding);
             // A scale of 1 is the identity matrix, so multiplying by it leaves each world
             // transform unchanged.
-            Matrix makeThisLittle = Matrix.CreateScale(1f);
+            Matrix unitScale = Matrix.CreateScale(1f);
             SceneEnv.FirstBuilding.body.UpdateType = UpdateType.Dynamic;
             SceneEnv.FirstBuilding.body.Visibility = ObjectVisibility.RenderedAndCastShadows;
-            SceneEnv.FirstBuilding.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * makeThisLittle;
+            SceneEnv.FirstBuilding.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * unitScale;
             sceneInterface.ObjectManager.Submit(SceneEnv.FirstBuilding.body);
 
 
             // Load Scene Environment's SecondBuilding
-            Model SecondBuilding = Content.Load<Model>("Models/Building/building_10floors_v003");
+            Model secondBuilding = Content.Load<Model>("Models/Building/building_10floors_v003");
 
             // Adding data  to the Second Building SunBurnObject
-            SceneEnv.SecondBuilding = new SunburnObject(SecondBuilding);
+            SceneEnv.SecondBuilding = new SunburnObject(secondBuilding);
             SceneEnv.SecondBuilding.body.UpdateType = UpdateType.Dynamic;
             SceneEnv.SecondBuilding.body.Visibility = ObjectVisibility.RenderedAndCastShadows;
-            SceneEnv.SecondBuilding.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * makeThisLittle;
+            SceneEnv.SecondBuilding.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * unitScale;
 
             //Submitting building to the scene interface.
             sceneInterface.ObjectManager.Submit(SceneEnv.SecondBuilding.body);
@@ -137,7 +137,7 @@ namespace Zombominous
             SceneEnv.AimForFPS.body.UpdateType = UpdateType.Dynamic;
             SceneEnv.AimForFPS.body.Visibility = ObjectVisibility.RenderedAndCastShadows;
             // ToRadians takes degrees, so 3.14 here gives about 0.055 radians, not a half turn.
-            SceneEnv.AimForFPS.body.World = Matrix.CreateScale(5) * Matrix.CreateRotationY(MathHelper.ToRadians(3.14f)) * Matrix.CreateTranslation(new Vector3(200, 3.5f, -200)) * makeThisLittle;
+            SceneEnv.AimForFPS.body.World = Matrix.CreateScale(5) * Matrix.CreateRotationY(MathHelper.ToRadians(3.14f)) * Matrix.CreateTranslation(new Vector3(200, 3.5f, -200)) * unitScale;
             // inverseWorld is set only on the aim marker among the objects loaded here.
             SceneEnv.AimForFPS.inverseWorld = true;
 
@@ -164,14 +164,14 @@ namespace Zombominous
             SceneEnv.pistolGun.gun = new SunburnObject(gunPistolModel);
             SceneEnv.pistolGun.gun.body.UpdateType = UpdateType.Dynamic;// What makes machine gun appear
             SceneEnv.pistolGun.gun.body.Visibility = ObjectVisibility.RenderedAndCastShadows;
-            SceneEnv.pistolGun.gun.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * makeThisLittle;
+            SceneEnv.pistolGun.gun.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * unitScale;
 
             // The bat is built from baseBallBatModel and is not submitted to the scene here.
             SceneEnv.baseBallBat = new PlayerGun();
             SceneEnv.baseBallBat.gun = new SunburnObject(baseBallBatModel);
             SceneEnv.baseBallBat.gun.body.UpdateType = UpdateType.Dynamic;
             SceneEnv.baseBallBat.gun.body.Visibility = ObjectVisibility.RenderedAndCastShadows;
-            SceneEnv.baseBallBat.gun.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * makeThisLittle;
+            SceneEnv.baseBallBat.gun.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * unitScale;
 
             // A fixed pool of 20 bullets is built and submitted once at load time. They are stored
             // on pistolGun only.
@@ -182,7 +182,7 @@ namespace Zombominous
                 sampleBullet.bulletBody = new SunburnObject(bulletModel);
                 sampleBullet.bulletBody.body.UpdateType = UpdateType.Dynamic;
                 sampleBullet.bulletBody.body.Visibility = ObjectVisibility.RenderedAndCastShadows;
-                sampleBullet.bulletBody.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * makeThisLittle;
+                sampleBullet.bulletBody.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * unitScale;
                 // The bullet bounding box is a 2 x 2 x 2 cube.
                 sampleBullet.bulletBody.bbSize = new Vector3(2, 2, 2);
                 sceneInterface.ObjectManager.Submit(sampleBullet.bulletBody.body);
@@ -326,7 +326,7 @@ namespace Zombominous
             SceneEnv.middleCrane = new SunburnObject(middleCrane);
             SceneEnv.middleCrane.body.UpdateType = UpdateType.Dynamic;
             SceneEnv.middleCrane.body.Visibility = ObjectVisibility.RenderedAndCastShadows;
-            SceneEnv.middleCrane.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * makeThisLittle;
+            SceneEnv.middleCrane.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * unitScale;
             // The crane is stretched by 15% on the Y axis only. IsScaleAVector is set next so that
             // this vector scale applies.
             SceneEnv.middleCrane.scales = new Vector3(1, 1.15f, 1);
@@ -339,7 +339,7 @@ namespace Zombominous
             SceneEnv.blockA = new SunburnObject(blockA);
             SceneEnv.blockA.body.UpdateType = UpdateType.Dynamic;
             SceneEnv.blockA.body.Visibility = ObjectVisibility.RenderedAndCastShadows;
-            SceneEnv.blockA.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * makeThisLittle;
+            SceneEnv.blockA.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * unitScale;
             sceneInterface.ObjectManager.Submit(SceneEnv.blockA.body);
 
             // Block B is set up the same way as block A.
@@ -347,22 +347,22 @@ namespace Zombominous
             SceneEnv.blockB = new SunburnObject(blockB);
             SceneEnv.blockB.body.UpdateType = UpdateType.Dynamic;
             SceneEnv.blockB.body.Visibility = ObjectVisibility.RenderedAndCastShadows;
-            SceneEnv.blockB.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * makeThisLittle;
+            SceneEnv.blockB.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * unitScale;
             sceneInterface.ObjectManager.Submit(SceneEnv.blockB.body);
 
 
             // Loading floor numbers
-            Model FloorNumPlane = Content.Load<Model>("Models/FloorNums/floor_num_model1");
+            Model floorNumPlane = Content.Load<Model>("Models/FloorNums/floor_num_model1");
 
             // For Loop : Creating floor number objects
             for (int i = 0; i < 2; i++)
             {
                 // sampleFNum is a field that is reused on each pass. lstFloorNumbers holds both
                 // instances.
-                sampleFNum = new SunburnObject(FloorNumPlane);
+                sampleFNum = new SunburnObject(floorNumPlane);
                 sampleFNum.body.UpdateType = UpdateType.Dynamic;
                 sampleFNum.body.Visibility = ObjectVisibility.RenderedAndCastShadows;
-                sampleFNum.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * makeThisLittle;
+                sampleFNum.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * unitScale;
                 sceneInterface.ObjectManager.Submit(sampleFNum.body);
                 SceneEnv.lstFloorNumbers.Add(sampleFNum);// Floor Number added
             }
@@ -378,7 +378,7 @@ namespace Zombominous
                 zTrap1 = new ZombieTrap(zTrap1Model);
                 zTrap1.zTrap.body.UpdateType = UpdateType.Dynamic;
                 zTrap1.zTrap.body.Visibility = ObjectVisibility.None;
-                zTrap1.zTrap.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * makeThisLittle;
+                zTrap1.zTrap.body.World = Matrix.CreateScale(1) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 0, 0)) * unitScale;
                 sceneInterface.ObjectManager.Submit(zTrap1.zTrap.body);
                 // Each trap gets its own CheckTime, so trap timers are not shared.
                 zTrap1.localCheckTime = new CheckTime();
@@ -388,14 +388,14 @@ namespace Zombominous
             }
 
             // Loading bullet for test
-            Model bullebullet = Content.Load<Model>("Models/Aim/aa_aim_model_v003");
-            SceneEnv.bulletForTest = new SunburnObject(bullebullet);
+            Model bulletForTestModel = Content.Load<Model>("Models/Aim/aa_aim_model_v003");
+            SceneEnv.bulletForTest = new SunburnObject(bulletForTestModel);
             SceneEnv.bulletForTest.body.UpdateType = UpdateType.Dynamic;
             SceneEnv.bulletForTest.body.Visibility = ObjectVisibility.RenderedAndCastShadows;
             SceneEnv.bulletForTest.scale = 6.0f;
             SceneEnv.bulletForTest.position = new Vector3(0, 3, -3);
-            // makeThisLittle.M11 is 1, so the scale here works out to 4.
-            SceneEnv.bulletForTest.body.World = Matrix.CreateScale(4 * makeThisLittle.M11) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 3, 3)) * makeThisLittle;
+            // unitScale.M11 is 1, so the scale here works out to 4.
+            SceneEnv.bulletForTest.body.World = Matrix.CreateScale(4 * unitScale.M11) * Matrix.CreateRotationY(MathHelper.ToRadians(0)) * Matrix.CreateTranslation(new Vector3(0, 3, 3)) * unitScale;
             sceneInterface.ObjectManager.Submit(SceneEnv.bulletForTest.body);
         }
 

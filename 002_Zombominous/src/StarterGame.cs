@@ -14,7 +14,7 @@ namespace Zombominous
 {
     /// <summary>
     /// The fields StarterGame uses and its start: the constructor, Initialize, LoadContent and
-    /// LoadEngine, and the font and texture loading, written as in the first game's template.
+    /// LoadEngine, and the font and texture loading.
     /// </summary>
     public partial class StarterGame : Microsoft.Xna.Framework.Game
     {
@@ -44,7 +44,7 @@ namespace Zombominous
         Model baseBallBatModel;
         Model aimSpecialFPS;
         Vector3 gunRotation = new Vector3(1.57f, 1.57f, 0);
-        Vector3 gunRotationNoZoom = new Vector3(0, (0), 0);
+        Vector3 gunRotationNoZoom = new Vector3(0, 0, 0);
         Vector3 aimRotationNoZoom = new Vector3(0f, 3.36f, 0f);
         Vector3 prevPropPosition;
         Vector3 currentPropPosition;
@@ -113,16 +113,16 @@ namespace Zombominous
         ShoppingItem shoppingItem;
         SunburnObject sampleFNum;
         int randomZombieRotModSelect;
-        SpotLight examSpotLight;
+        SpotLight centralLight;
         SpotLight grandLight1;
         Vector3 rotationOffset = new Vector3(0f, 3.14f, 0f);
         Vector3 headOffset = new Vector3(0, 40, 0);
         bool IsAvatarDescriptionValid = false;
         bool IsAvatarDescriptionPending = false;
-        bool IsInThisLoop2 = false;
+        bool IsAvatarAdded = false;
         bool executeOne = false;
         bool executeTwo = false;
-        bool executeThree = false;
+        bool IsAvatarRendererDisposed = false;
         Vector3 currentPos;
         Vector3 currentRot;
         int NoOfBulletsFired = 0;
@@ -141,9 +141,9 @@ namespace Zombominous
         CheckTime powerValueCT = new CheckTime();
         bool IsPowerReachedHighValue = false;
         float delta;
-        float tempX = 0;
-        float tempZ = 0;
-        Vector3 tempPosition;
+        float stepX = 0;
+        float stepZ = 0;
+        Vector3 moveStep;
         float upDownValue = 0f;
         PlayerIndex localPlayerIndex = PlayerIndex.One;
         bool IsMusicVolumeReachedPeak = false;
@@ -152,9 +152,9 @@ namespace Zombominous
 
         #endregion
 
-        #region Variable Declarations (this game only)
+        #region Variable Declarations
 
-        //The SunBurn splash, the content repository and the light rig, as the template loads them
+        //The SunBurn splash, the content repository and the light rig
         SplashScreenGameComponent splashScreenGameComponent;
         ContentRepository contentRepository;
         Scene lightRig;
@@ -167,7 +167,7 @@ namespace Zombominous
         bool IsLevelAssetsLoadingDone = false;
 
         //Practice mode tips, hints and level start effects
-        bool effectNotStarted = false;
+        bool effectShrinking = false;
         bool firstMsgSoundPlayed = false;
         bool secondMsgSoundPlayed = false;
         bool thirdMsgSoundPlayed = false;
@@ -215,7 +215,7 @@ namespace Zombominous
         Vector3 localTransformedReference;
 
         //Hero collision
-        Vector3 calcTempPosition;
+        Vector3 positionBeforeMove;
 
         //Loading scratch
         LadderSet sampleLadderSet;

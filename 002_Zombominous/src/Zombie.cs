@@ -17,8 +17,8 @@ namespace Zombominous
         public int randomJumpTime;
 
         public int randJumpDestinationPlace = 0;
-        public CheckTime Chktime = new CheckTime();
-        public CheckTime ChktimeLD = new CheckTime();
+        public CheckTime deathTimer = new CheckTime();
+        public CheckTime lyingDeadTimer = new CheckTime();
         public CheckTime jumpWaitTime = new CheckTime();
 
         public float speed = 0.4f;
@@ -35,7 +35,7 @@ namespace Zombominous
         public CheckTime ChkTimeForJump = new CheckTime();
         public CheckTime HangTimer1 = new CheckTime();
         public CheckTime HangTimer2 = new CheckTime();
-        public Vector3 nextPos;
+        public Vector3 moveStep;
 
         public Vector3 targetPosition;
         public AreaPair startAreaPair = new AreaPair();
@@ -133,7 +133,7 @@ namespace Zombominous
         public bool createRandomPoint;
 
         private Vector3 curPos;
-        private Vector3 dirVec3;
+        private Vector3 walkTarget;
 
         public void Update()
         {
@@ -2657,16 +2657,16 @@ namespace Zombominous
                                 FindWhetherAvatarIsOnSameFloor();
 
                                 curPos = body.position;
-                                dirVec3 = targetPosition;
+                                walkTarget = targetPosition;
 
 
                                 // The step is exactly `speed` long. The distance check above
                                 // guarantees the body is at least 2 units from the target, so the
                                 // normalized vector is never taken of a zero length.
-                                nextPos = Vector3.Normalize(dirVec3 - curPos) * speed;
-                                body.position += nextPos;
+                                moveStep = Vector3.Normalize(walkTarget - curPos) * speed;
+                                body.position += moveStep;
 
-                                body.Rotation = new Vector3(0, Util.AngleTo(dirVec3, curPos).Y, 0);
+                                body.Rotation = new Vector3(0, Util.AngleTo(walkTarget, curPos).Y, 0);
                             }
                             // Hits are checked only while freed. A body still waiting to be freed
                             // idles and cannot be hurt in Walk.
@@ -2743,8 +2743,8 @@ namespace Zombominous
                             // The step is `speed` long and the arrival radius is 0.5. A step of up
                             // to one unit always lands inside that radius at some point instead of
                             // skipping past it.
-                            nextPos = Vector3.Normalize(backTrackVec - body.position) * speed;
-                            body.position += nextPos;
+                            moveStep = Vector3.Normalize(backTrackVec - body.position) * speed;
+                            body.position += moveStep;
 
                             // The body faces away from the knockback point while it backs off,
                             // since the angle is taken from the body toward backTrackVec, the
@@ -2761,8 +2761,8 @@ namespace Zombominous
                             // A super knockback moves at a fixed 0.2 per update while the body
                             // spins 0.2 radians per update, and the marker above its head spins
                             // 0.3.
-                            nextPos = Vector3.Normalize(backTrackVec - body.position) * 0.2f;
-                            body.position += nextPos;
+                            moveStep = Vector3.Normalize(backTrackVec - body.position) * 0.2f;
+                            body.position += moveStep;
 
                             body.Rotation = body.Rotation + new Vector3(0, 0.2f, 0);
 
@@ -3088,7 +3088,7 @@ namespace Zombominous
                         body.PlayAnimation("Idle", TimeSpan.Zero);
 
                     // The corpse lies for one second before the body moves to None and is hidden.
-                    if (ChktimeLD.CheckTimeCounter(1f))
+                    if (lyingDeadTimer.CheckTimeCounter(1f))
                     {
                         state = ZombieState.None;
                     }
@@ -3109,7 +3109,7 @@ namespace Zombominous
 
                     // The kill is counted once, because the state leaves Dead in the same update
                     // that the timer fires.
-                    if (Chktime.CheckTimeCounter(0.5f))
+                    if (deathTimer.CheckTimeCounter(0.5f))
                     {
                         SceneEnv.NoofZombiesShot++;
                         state = ZombieState.LyingDead;
