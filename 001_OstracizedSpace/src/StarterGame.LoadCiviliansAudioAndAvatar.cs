@@ -381,18 +381,18 @@ namespace OstracizedSpace
                 // All spot lights start at intensity 0 with a zero position and direction, so they
                 // add no light until something sets them. Street and boundary lights are Dynamic
                 // so they can change each frame.
-                examSpotLight = new SpotLight();
-                examSpotLight.Position = Vector3.Zero;
-                examSpotLight.Direction = Vector3.Zero;
-                examSpotLight.DiffuseColor = Color.WhiteSmoke.ToVector3();
-                examSpotLight.Intensity = 000.0f;
-                examSpotLight.Angle = 180;
-                examSpotLight.Radius = 300;
-                examSpotLight.UpdateType = UpdateType.Dynamic;
-                examSpotLight.Name = "StreetLighti";
+                centralLight = new SpotLight();
+                centralLight.Position = Vector3.Zero;
+                centralLight.Direction = Vector3.Zero;
+                centralLight.DiffuseColor = Color.WhiteSmoke.ToVector3();
+                centralLight.Intensity = 000.0f;
+                centralLight.Angle = 180;
+                centralLight.Radius = 300;
+                centralLight.UpdateType = UpdateType.Dynamic;
+                centralLight.Name = "StreetLighti";
 
-                sceneInterface.LightManager.Submit(examSpotLight);
-                SceneEnv.lstCentralLights.Add(examSpotLight);
+                sceneInterface.LightManager.Submit(centralLight);
+                SceneEnv.lstCentralLights.Add(centralLight);
             }
 
             for (int i = 0; i < 1; i++)

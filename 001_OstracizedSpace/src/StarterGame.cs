@@ -285,7 +285,7 @@ namespace OstracizedSpace
 
         #region lights declarations
 
-        SpotLight examSpotLight; // the only spot light for the introduction scene. set it to  a constant value
+        SpotLight centralLight;
 
         SpotLight boundaryLight;
         SpotLight grandLight1;
