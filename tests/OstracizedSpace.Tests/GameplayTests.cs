@@ -254,6 +254,8 @@ namespace OstracizedSpace.Tests
         {
             Playing(0);
             CollectObject[] collects = { SceneEnv.HealthCollect, SceneEnv.SplBulletCollect, SceneEnv.UmbBulletCollect, SceneEnv.VerySplBulletCollect };
+            // She waits off the road's spread, so no pickup is taken on the frame it is laid.
+            Engine.playerPosition = new Vector3(SceneEnv.collectSpreadX + 50, 0, 0);
             Assert.True(run.RunUntil(() => collects.Any(c => Shown(c.collectItem)), 7 * Second));
             CollectObject first = collects.First(c => Shown(c.collectItem));
             SceneEnv.PlayerHealth = 50;
