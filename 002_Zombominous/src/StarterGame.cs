@@ -150,10 +150,6 @@ namespace Zombominous
         bool IsSFXVolumeReachedPeak = false;
         AnimationType currentType = AnimationType.GunIdle;
 
-        #endregion
-
-        #region Variable Declarations
-
         //The SunBurn splash, the content repository and the light rig
         SplashScreenGameComponent splashScreenGameComponent;
         ContentRepository contentRepository;
